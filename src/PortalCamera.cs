@@ -1,0 +1,33 @@
+using UnityEngine;
+
+public class PortalCamera : MonoBehaviour
+{
+    private Camera targetCamera;
+
+    [SerializeField]
+    public Transform targetPortal;
+    [SerializeField]
+    public Transform currentPortal;
+
+    // Start is called before the first frame update
+    void Start()
+    {
+        targetCamera = FindObjectOfType<PlayerMotor>().GetComponentInChildren<Camera>();
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        // Sits at the same offset from targetPortal as the player's camera has from currentPortal.
+        Vector3 positionOffset = currentPortal.position - targetCamera.transform.position;
+        transform.position = targetPortal.position - (positionOffset);
+
+        // Only yaw is applied, and Quaternion.Angle is unsigned, between 0 and 180 degrees.
+        Vector3 rotationOffset =
+            Quaternion.AngleAxis(
+                Quaternion.Angle(currentPortal.rotation, targetPortal.rotation),
+                Vector3.up
+            ) * (targetCamera.transform.forward);
+        transform.rotation = Quaternion.LookRotation(rotationOffset, Vector3.up);
+    }
+}
