@@ -28,7 +28,7 @@ public class ClockHand : MonoBehaviour
     /// <summary>
     /// Degrees per tick. For example, 60 ticks per turn gives 6.
     /// </summary>
-    private float tickValue => 360f / data.tickPerTurn;
+    private float tickValue => 360f / data.get_tickPerTurn;
 
     #endregion
 
@@ -37,16 +37,16 @@ public class ClockHand : MonoBehaviour
     private void Update()
     {
         // Calcul de la valeur de la rotation
-        currentNiddleValue = Mathf.LerpUnclamped(0, 360, TimeManager.getInstance.getCurrentTime / data.timeModulo %
-                                                         data.timeModulo);
+        currentNiddleValue = Mathf.LerpUnclamped(0, 360, TimeManager.getInstance.getCurrentTime / data.get_timeModulo %
+                                                         data.get_timeModulo);
         // Keeps the start of the current tick, then adds curve progress within it. Example:
         // timeModulo 60 and time 30 give 180. With tickValue 6 and an angle of 93: 90 + curve(0.5)
         // * 6.
-        float rotationValue = currentNiddleValue - (currentNiddleValue % tickValue) + data.niddleCurve.Evaluate(
+        float rotationValue = currentNiddleValue - (currentNiddleValue % tickValue) + data.get_niddleCurve.Evaluate(
             Mathf.InverseLerp(0, tickValue, currentNiddleValue % tickValue)) * tickValue;
 
         // Application de la rotation
-        switch (data.rotateOnXaxis)
+        switch (data.get_rotateOnXaxis)
         {
             // inversAxis negates the angle to reverse the turning direction.
             case ClockHand.rotateAxis.X:
