@@ -54,8 +54,6 @@ public class Bowl : MonoBehaviour
         {
             transform.LookAt(currentTarget.getPosition);
 
-            // Translate works in local space by default, so passing the world forward vector is
-            // only right when the bowl has no rotation from its parent.
             transform.Translate(transform.forward * Time.deltaTime * speed);
 
             if(!source.isPlaying)

@@ -43,7 +43,7 @@ public class BowlRoute : MonoBehaviour
         {
             bowlTransform.LookAt(routeTransforms[checkpointIndex].getPosition);
 
-            bowlTransform.Translate(bowlTransform.forward * Time.deltaTime * bowlSpeed);
+            bowlTransform.Translate(Vector3.forward * Time.deltaTime * bowlSpeed);
         }
     }
 }

@@ -41,6 +41,7 @@ public class CandleLightEffect : MonoBehaviour
         PlayParticle();
         // Starts halfway between the bounds.
         currentIntensity = Mathf.Lerp(minIntensity, maxIntensity, 0.5f);
+        currentMaxIntensity = currentIntensity;
         NewCycle();
     }
     private void Update()

@@ -13,7 +13,7 @@ public class EventSensitiveScrollRect : MonoBehaviour, IUpdateSelectedHandler
 
     public void Awake()
     {
-        scrollRect = this.gameObject.GetComponent<UnityEngine.UI.ScrollRect>();
+        scrollRect = this.gameObject.GetComponentInParent<UnityEngine.UI.ScrollRect>();
     }
 
     void Start()

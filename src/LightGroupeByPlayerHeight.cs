@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// Object that stays active only while the player is on the level heightForActive.
+/// Group whose children stay active only while the player is on the level heightForActive.
 /// </summary>
 public class LightGroupeByPlayerHeight : MonoBehaviour
 {
@@ -11,8 +11,8 @@ public class LightGroupeByPlayerHeight : MonoBehaviour
 
     void Update()
     {
-        // After this deactivates the object, Update no longer runs on it, so it is not turned back
-        // on from here.
-        gameObject.SetActive(lightsManager.currentPlayerLevel == heightForActive);
+        // The children are switched, not this object, so Update keeps running to turn them back on.
+        foreach (Transform child in transform)
+            child.gameObject.SetActive(lightsManager.currentPlayerLevel == heightForActive);
     }
 }

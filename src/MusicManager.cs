@@ -86,8 +86,8 @@ public class MusicManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Volume is scaled by remaining time divided by 2, which matches the fade length only when
-    /// fadingTime is 2; for example with 1 second left and volume 0.5 the source plays at 0.25.
+    /// Volume is scaled by the remaining part of the fade; for example with 1 second left of 2 and
+    /// volume 0.5 the source plays at 0.25.
     /// </summary>
     void UpdateFade(ref float _currentFade, AudioSource _source)
     {
@@ -99,7 +99,7 @@ public class MusicManager : MonoBehaviour
                 _source.Stop();
                 return;
             }
-            _source.volume = (_currentFade / 2f) * prefVolumeValue;
+            _source.volume = (_currentFade / fadingTime) * prefVolumeValue;
         }
     }
 

@@ -86,7 +86,7 @@ public class NavigationUIManager : MonoBehaviour
         if (_isOnPause)
             ShowPanel(gameMenuPanel);
         else
-            HideAllPanels();
+            ShowPanel(null);
     }
 
     /// <summary>
@@ -104,33 +104,18 @@ public class NavigationUIManager : MonoBehaviour
             _panel.SetActive(true);
     }
 
-    private void HideAllPanels()
-    {
-        ShowPanel(null);
-    }
-
-    /// <summary>
-    /// A scene left from the pause menu would keep a time scale of 0, so it is put back first.
-    /// </summary>
-    private void LoadScene(int _index)
-    {
-        Time.timeScale = 1;
-        GameManager.getInstance.LoadScene(_index);
-    }
-
     #region Game menu
     /// <summary>
-    /// Resumes; the panels are hidden even when the game was not paused.
+    /// Resumes; OnPauseCalled then hides the panels.
     /// </summary>
     public void BackToGame()
     {
-        HideAllPanels();
         GameManager.getInstance.SetPause(false);
     }
 
     public void BackToTitle()
     {
-        LoadScene(titleSceneIndex);
+        GameManager.getInstance.LoadScene(titleSceneIndex);
     }
 
     public void BackToGameMenu()
@@ -153,7 +138,7 @@ public class NavigationUIManager : MonoBehaviour
     {
         Debug.Log("Nouvelle partie : suppression de la sauvegarde");
         PartyData.DeleteFile();
-        LoadScene(gameSceneIndex);
+        GameManager.getInstance.LoadScene(gameSceneIndex);
     }
 
     /// <summary>
@@ -161,7 +146,7 @@ public class NavigationUIManager : MonoBehaviour
     /// </summary>
     public void LoadSaveGame()
     {
-        LoadScene(gameSceneIndex);
+        GameManager.getInstance.LoadScene(gameSceneIndex);
     }
 
     public void QuitGameConfirmation()
@@ -256,7 +241,7 @@ public class NavigationUIManager : MonoBehaviour
 
     public void BackToMainFromDeath()
     {
-        LoadScene(titleSceneIndex);
+        GameManager.getInstance.LoadScene(titleSceneIndex);
     }
 
     /// <summary>
@@ -264,7 +249,7 @@ public class NavigationUIManager : MonoBehaviour
     /// </summary>
     public void NormalContinue()
     {
-        LoadScene(gameSceneIndex);
+        GameManager.getInstance.LoadScene(gameSceneIndex);
     }
 
     /// <summary>

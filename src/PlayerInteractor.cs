@@ -44,7 +44,6 @@ public class PlayerInteractor : MonoBehaviour
     private Placeable currentPlaceable;
     private Examinable currentExaminable;
 
-    private bool lastInteractPressed;
     private bool lastMenuPressed;
 
     /// <summary>
@@ -103,10 +102,8 @@ public class PlayerInteractor : MonoBehaviour
 
     private void Update()
     {
-        // Taken once per press: only the frame the input goes down counts, even if it stays held.
-        bool _interactPressed = controller != null && controller.interactPressed;
-        bool _interactDown = _interactPressed && !lastInteractPressed;
-        lastInteractPressed = _interactPressed;
+        // PlayerController gives it only on the frame the input goes down.
+        bool _interactDown = controller != null && controller.interactPressed;
 
         bool _menuPressed = controller != null && controller.menuPressed;
         bool _menuReleased = lastMenuPressed && !_menuPressed;

@@ -74,12 +74,6 @@ public class ResolutionButton : MonoBehaviour
     {
         LoadResolutions();
 
-        if (_resolutionIndex < 0 || _resolutionIndex >= resolutions.Length)
-        {
-            Debug.LogWarning("Résolution introuvable : " + _resolutionIndex);
-            return;
-        }
-
         currentResolutionIndex = _resolutionIndex;
         PlayerPrefs.SetInt("s_resolution", currentResolutionIndex);
         SetResolutionByCurrentIndex();

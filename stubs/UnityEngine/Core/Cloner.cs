@@ -125,6 +125,26 @@ namespace UnityEngine
             return value;
         }
 
+        /// <summary>
+        /// The engine's serializer never leaves a script's serialized field null: strings are empty,
+        /// arrays and lists empty, [Serializable] classes (UnityEvent...) new instances.
+        /// </summary>
+        internal static void FillSerializedDefaults(object target)
+        {
+            for (Type t = target.GetType(); t != null && t.Assembly != typeof(Object).Assembly; t = t.BaseType)
+            {
+                foreach (FieldInfo field in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
+                {
+                    Type type = field.FieldType;
+                    if (field.GetValue(target) != null || field.IsDefined(typeof(NonSerializedAttribute)) || !(field.IsPublic || field.IsDefined(typeof(SerializeField)))) continue;
+                    if (type == typeof(string)) field.SetValue(target, "");
+                    else if (type.IsArray) field.SetValue(target, Array.CreateInstance(type.GetElementType(), 0));
+                    else if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>)) field.SetValue(target, Activator.CreateInstance(type));
+                    else if (type.IsClass && !type.IsAbstract && type.IsDefined(typeof(SerializableAttribute), false) && !typeof(Object).IsAssignableFrom(type) && type.GetConstructor(Type.EmptyTypes) != null) field.SetValue(target, Activator.CreateInstance(type));
+                }
+            }
+        }
+
         private static Delegate RemapDelegate(Delegate d, Dictionary<Object, Object> map)
         {
             Delegate result = null;

@@ -87,6 +87,7 @@ namespace UnityEngine
 
         public Component AddComponent(Type type)
         {
+            if (type != typeof(Transform) && typeof(Transform).IsAssignableFrom(type) && transform != null && transform.GetType() == typeof(Transform)) return ReplaceTransform(type);
             foreach (RequireComponent require in type.GetCustomAttributes(typeof(RequireComponent), true))
             {
                 foreach (Type needed in new[] { require.first, require.second, require.third })
@@ -95,9 +96,25 @@ namespace UnityEngine
                 }
             }
             Component component = (Component)Activator.CreateInstance(type, true);
+            Cloner.FillSerializedDefaults(component);
             Attach(component);
             if (component is MonoBehaviour mb && activeInHierarchy) mb.Activate();
             return component;
+        }
+
+        /// <summary>As the engine does for a UI element: an added RectTransform takes the plain Transform's place, pose and links kept.</summary>
+        private Transform ReplaceTransform(Type type)
+        {
+            Transform old = transform, t = (Transform)Activator.CreateInstance(type, true);
+            t.localPosition = old.localPosition; t.localRotation = old.localRotation; t.localScale = old.localScale;
+            t.parentTransform = old.parentTransform;
+            if (t.parentTransform != null) t.parentTransform.children[t.parentTransform.children.IndexOf(old)] = t;
+            t.children = old.children;
+            foreach (Transform child in t.children) child.parentTransform = t;
+            t.owner = this;
+            components[components.IndexOf(old)] = t;
+            transform = t;
+            return t;
         }
 
         public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }

@@ -12,6 +12,7 @@ namespace UnityEngine
         {
             ScriptableObject asset = (ScriptableObject)Activator.CreateInstance(type, true);
             asset.name = "";
+            Cloner.FillSerializedDefaults(asset);
             foreach (string message in new[] { "Awake", "OnEnable" })
             {
                 type.GetMethod(message, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null)?.Invoke(asset, null);

@@ -1,0 +1,25 @@
+using UnityEngine;
+
+/// <summary>Rooms, scares and effects: the player as those scripts find it, and a drawn renderer.</summary>
+public abstract class HauntScene : PlayTest
+{
+    // The player (motor off: its input is not under test) at `at`, looking along +z, with its camera child.
+    protected static PlayerMotor Player(Vector3 at, System.Action<GameObject> onCamera = null)
+    {
+        var cam = new GameObject("Camera");
+        cam.AddComponent<Camera>();
+        onCamera?.Invoke(cam);
+        var p = Make<PlayerMotor>("Player", m => { m.enabled = false; Set(m, "cameras", cam); });
+        cam.transform.SetParent(p.transform, false);
+        p.transform.position = at;
+        return p;
+    }
+
+    // A renderer with its own material on `go`.
+    protected static Renderer Drawn(GameObject go)
+    {
+        var r = go.AddComponent<MeshRenderer>();
+        r.material = new Material((Shader)null);
+        return r;
+    }
+}

@@ -1,0 +1,141 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+public class TimerTests : PlayTest
+{
+    static AudioClip Clip(string n) => new AudioClip { name = n };
+
+    // A life timer of `start` units (scaleTime 1), with its audio source.
+    static TimeManager Timer(float start, Action<TimeManager> more = null) => Make<TimeManager>("TimeManager", t =>
+    {
+        Set(t, "startTimeFromNewGame", start);
+        Set(t, "scaleTime", 1f);
+        Set(t, "source", t.gameObject.AddComponent<AudioSource>());
+        more?.Invoke(t);
+    });
+
+    // Job 18 (issue 2's first test): ClockHand, Pendule and ClockSound follow TimeManager's time.
+    [Fact]
+    public void ClockHandTurnsWithTimeManagersTime()
+    {
+        var time = Timer(30f);
+        var data = ScriptableObject.CreateInstance<ClockHandData>();
+        Set(data, "niddleCurve", AnimationCurve.Linear(0, 0, 1, 1));
+        Set(data, "rotateOnXaxis", ClockHand.rotateAxis.Z);
+        var hand = Make<ClockHand>("Hand", h => Set(h, "data", data));
+        AudioClip tik = Clip("tik"), tok = Clip("tok");
+        var pendule = Make<Pendule>("Pendule", p =>
+        {
+            Set(p, "penduleCurve", AnimationCurve.Linear(0, 0, 1, 1));
+            Set(p, "penduleAudioSource", p.gameObject.AddComponent<AudioSource>());
+            Set(p, "snd_tik", tik); Set(p, "snd_tak", tok);
+        });
+        var sound = Make<ClockSound>("ClockSound", c =>
+        {
+            c.gameObject.AddComponent<AudioSource>();
+            Set(c, "audioTik", tik); Set(c, "audioTok", tok);
+        });
+
+        Frames(4, 0.3f);            // 30 -> 28.8 at the player's speed 1
+        time.currentTimeScale = 0f; // the player stands still: the clocks hold
+        Frames(1);
+
+        Assert.Equal(28.8f, time.getCurrentTime, 3);
+        Assert.Equal(28.8f * 6f, hand.transform.localEulerAngles.z, 1); // 60 units a turn
+        Assert.Equal(3.6f, pendule.transform.localEulerAngles.x, 1);     // 0.8 into the swing from -6 to 6
+        var pSource = pendule.GetComponent<AudioSource>();
+        Assert.Equal(new[] { tik, tok }, pSource.playedOneShots);
+        var cSource = sound.GetComponent<AudioSource>();
+        Assert.True(cSource.isPlaying);
+        Assert.Same(tok, cSource.clip); // one unit of time went by: the first of the pair
+        Assert.Null(Host.lastException);
+    }
+
+    // Job 18: the countdown follows the player's speed only in its own mode.
+    [Fact]
+    public void CountdownFollowsPlayerSpeedByMode()
+    {
+        var time = Timer(100f);
+        Frames(1, 1f);
+        Assert.Equal(99f, time.getCurrentTime, 3);
+        time.currentTimeScale = 2f; // as PlayerMotor writes it
+        Frames(1, 1f);
+        Assert.Equal(97f, time.getCurrentTime, 3);
+        time.currentTimeScale = 0f;
+        Frames(1, 1f);
+        Assert.Equal(97f, time.getCurrentTime, 3);
+
+        time.SetDecountMode(TimeManager.TimerMode.TimeNormal);
+        time.currentTimeScale = 3f; // ignored
+        Frames(1, 1f);
+        Assert.Equal(96f, time.getCurrentTime, 3);
+        Assert.Equal(1f, time.currentTimeScale);
+
+        time.SetDecountMode(TimeManager.TimerMode.TimeStoped);
+        Frames(1, 1f);
+        Assert.Equal(96f, time.getCurrentTime, 3);
+    }
+
+    // Job 18: bells at the quarters, one a frame; SetLifeTime rewinds with its loop then stop sound,
+    // and the bells ring again.
+    [Fact]
+    public void BellsRingAtQuartersAndSetLifeTimeRewinds()
+    {
+        AudioClip once = Clip("once"), twice = Clip("twice"), thrice = Clip("thrice"), loop = Clip("loop"), stop = Clip("stop");
+        var time = Timer(100f, t =>
+        {
+            Set(t, "backTimeSpeed", 100f);
+            Set(t, "backTimeCurve", AnimationCurve.Linear(0, 1, 1, 1));
+            Set(t, "backTimeLoopClip", loop); Set(t, "stopClip", stop);
+        });
+        var bell = Make<Bell>("Bell", b =>
+        {
+            b.gameObject.AddComponent<AudioSource>();
+            Set(b, "bellOnce", once); Set(b, "bellTwice", twice); Set(b, "bellThrid", thrice);
+        });
+        var bells = bell.GetComponent<AudioSource>().playedOneShots;
+
+        Frames(1, 80f); // 100 -> 20: three quarters passed at once
+        Assert.Equal(new[] { once }, bells);
+        Frames(2, 0.01f);
+        Assert.Equal(new[] { once, twice, thrice }, bells);
+
+        var source = time.GetComponent<AudioSource>();
+        time.SetLifeTime(100f);
+        Assert.True(source.isPlaying && source.loop);
+        Assert.Same(loop, source.clip);
+        Frames(5, 0.1f);
+        Assert.Same(loop, source.clip);
+        Frames(4, 0.1f);
+        Assert.InRange(time.getCurrentTime, 100f, 110f);
+        Assert.Same(stop, source.clip);
+        Assert.False(source.loop);
+        Frames(1, 40f);
+        Assert.Equal(new[] { once, twice, thrice, once }, bells);
+
+        Set(time, "recupMode", TimeManager.TimeRecupMode.Added);
+        float before = time.getCurrentTime;
+        time.SetLifeTime(10f);
+        Frames(2, 0.05f);
+        Assert.Equal(before + 10f, time.getCurrentTime, 2);
+    }
+
+    // Job 18: the cheat key rewinds the timer, up to its start value.
+    [Fact]
+    public void CheatKeyRewindsUpToStart()
+    {
+        Make<PlayerController>("Player");
+        var time = Timer(100f, t => Set(t, "backTimeSpeed", 10f));
+        Frames(1, 5f);
+        Assert.Equal(95f, time.getCurrentTime, 3);
+        UnityEngine.InputSystem.Keyboard.current.tKey.Press();
+        Frames(1, 0.2f);
+        Assert.Equal(97f, time.getCurrentTime, 3);
+        Frames(1, 1f);
+        Assert.Equal(100f, time.getCurrentTime, 3);
+        UnityEngine.InputSystem.Keyboard.current.tKey.Release();
+        Frames(1, 1f);
+        Assert.Equal(99f, time.getCurrentTime, 3);
+    }
+}
