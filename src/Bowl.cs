@@ -54,7 +54,7 @@ public class Bowl : MonoBehaviour
         {
             transform.LookAt(currentTarget.getPosition);
 
-            transform.Translate(transform.forward * Time.deltaTime * speed);
+            transform.Translate(Vector3.forward * Time.deltaTime * speed);
 
             if(!source.isPlaying)
             {

@@ -36,7 +36,6 @@ public class FadeControler : MonoBehaviour
     private void StartFade(float _from, float _to, float _time)
     {
         StopAllCoroutines();
-        image.enabled = true;
         StartCoroutine(FadeCoroutine(_from, _to, _time));
     }
 

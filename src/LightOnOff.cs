@@ -14,6 +14,8 @@ public class LightOnOff : MonoBehaviour
     private void Start()
     {
         SaveManager.getInstance.onElectricityBack += ElectricityDelegate;
+        if (SaveManager.getInstance.isElectricity)
+            ElectricityDelegate();
     }
     public void SwitchLightState() => SetToOn(!isOnOnState);
     public void SwitchToOn() => SetToOn(true);

@@ -53,15 +53,13 @@ public class Pendule : MonoBehaviour
         switch (rotateAxis)
         {
             case RotateAxis.X:
-                // localRotation.y and localRotation.z are quaternion components, not Euler angles,
-                // so the other two axes get values between -1 and 1 degrees.
-                transform.localRotation = Quaternion.Euler(penduleAngle, transform.localRotation.y, transform.localRotation.z);
+                transform.localRotation = Quaternion.Euler(penduleAngle, transform.localEulerAngles.y, transform.localEulerAngles.z);
                 break;
             case RotateAxis.Y:
-                transform.localRotation = Quaternion.Euler(transform.localRotation.x, penduleAngle, transform.localRotation.z);
+                transform.localRotation = Quaternion.Euler(transform.localEulerAngles.x, penduleAngle, transform.localEulerAngles.z);
                 break;
             case RotateAxis.Z:
-                transform.localRotation = Quaternion.Euler(transform.localRotation.x, transform.localRotation.y, penduleAngle);
+                transform.localRotation = Quaternion.Euler(transform.localEulerAngles.x, transform.localEulerAngles.y, penduleAngle);
                 break;
             default:
                 break;

@@ -15,14 +15,6 @@ public class PlayerCameraZoom : MonoBehaviour
     [SerializeField, Tooltip("Degrés par seconde")]
     private float zoomSpeed = 150f;
 
-    [Header("Distortion")]
-    [SerializeField, Tooltip("Effet devant la camera ; cherché dans les enfants si vide")]
-    private Distortion distortion;
-
-    [Header("Death")]
-    [SerializeField, Tooltip("Cameras du joueur ; toutes celles du joueur si vide")]
-    private Camera[] playerCameras;
-
     [Header("Swaying")]
     [SerializeField, Tooltip("Amplitude du tanguage (x côté, y hauteur)")]
     private Vector2 swayAmplitude = new Vector2(0.04f, 0.06f);
@@ -32,6 +24,7 @@ public class PlayerCameraZoom : MonoBehaviour
     private float swaySmoothing = 4f;
 
     private Camera cam;
+    private Distortion distortion;
     private PlayerController controller;
     private PlayerMotor motor;
     private float normalFieldOfView;
@@ -39,8 +32,6 @@ public class PlayerCameraZoom : MonoBehaviour
     private float swayTime;
     private float swayIntensity;
     private Vector3 lastSwayOffset = Vector3.zero;
-
-    private bool distortionMissingWarned;
 
     private bool isZoomed;
     /// <summary>
@@ -58,11 +49,8 @@ public class PlayerCameraZoom : MonoBehaviour
     {
         cam = GetComponent<Camera>();
         normalFieldOfView = cam.fieldOfView;
-
-        if (distortion == null)
-        {
-            distortion = GetComponentInChildren<Distortion>(true);
-        }
+        // The effect before the camera is its child.
+        distortion = GetComponentInChildren<Distortion>();
     }
 
     private void Start()
@@ -87,7 +75,7 @@ public class PlayerCameraZoom : MonoBehaviour
 
     private void UpdateZoom()
     {
-        isZoomed = controller != null && controller.zoomPressed;
+        isZoomed = controller.zoomPressed;
 
         float _target = isZoomed ? zoomedFieldOfView : normalFieldOfView;
         cam.fieldOfView = Mathf.MoveTowards(cam.fieldOfView, _target, zoomSpeed * Time.deltaTime);
@@ -97,8 +85,7 @@ public class PlayerCameraZoom : MonoBehaviour
     {
         // Swaying off: the target is 0 and the camera settles back to rest.
         float _targetIntensity = 0f;
-        // A killed player's motor is disabled and no longer moves the camera.
-        if (Settings.getInstance.getSwaying && motor != null && motor.enabled)
+        if (Settings.getInstance.getSwaying)
         {
             _targetIntensity = Mathf.Clamp01(motor.getCurrentSpeedRatio);
         }
@@ -125,42 +112,17 @@ public class PlayerCameraZoom : MonoBehaviour
     /// </summary>
     public void SetDistortion(float _value)
     {
-        if (distortion == null)
-        {
-            // Warned once only, as the doll calls this every frame.
-            if (!distortionMissingWarned)
-            {
-                distortionMissingWarned = true;
-                Debug.LogWarning("Aucune 'Distortion' devant la camera du joueur !");
-            }
-            return;
-        }
-
-        // Distortion reaches its renderer from its Start, so a hidden effect is left alone.
-        if (distortion.isActiveAndEnabled)
-        {
-            distortion.setDistortion = _value;
-        }
+        distortion.setDistortion = _value;
     }
 
     /// <summary>
-    /// Turns every player camera off at death, so DeadBox's camera is the one seen.
+    /// Turns every camera under the player off at death, so DeadBox's camera is the one seen.
     /// </summary>
     public void DesactiveCameras()
     {
-        Camera[] _cameras = playerCameras;
-        if (_cameras == null || _cameras.Length == 0)
+        foreach (Camera _camera in motor.GetComponentsInChildren<Camera>())
         {
-            Transform _player = motor != null ? motor.transform : transform;
-            _cameras = _player.GetComponentsInChildren<Camera>(true);
-        }
-
-        foreach (Camera _camera in _cameras)
-        {
-            if (_camera != null)
-            {
-                _camera.enabled = false;
-            }
+            _camera.enabled = false;
         }
     }
 }

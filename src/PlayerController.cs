@@ -11,6 +11,12 @@ public class PlayerController : MonoBehaviour
 {
     private PlayerCameraZoom cameraZoom;
 
+    private void Start()
+    {
+        // The zoom sits on the player's camera, a child of the player.
+        cameraZoom = GetComponentInChildren<PlayerCameraZoom>();
+    }
+
     /// <summary>
     /// Movement: x strafes (right positive), y goes forward. Keys and left stick are summed and the
     /// length is capped at 1, so a diagonal is not faster than a straight line.
@@ -163,13 +169,6 @@ public class PlayerController : MonoBehaviour
     {
         get
         {
-            // Looked up when first needed rather than in Awake, so a camera added under the player
-            // after this component is still found. The zoom sits on the player's camera, a child
-            // of the player.
-            if (cameraZoom == null)
-            {
-                cameraZoom = GetComponentInChildren<PlayerCameraZoom>(true);
-            }
             return cameraZoom != null && cameraZoom.getIsZoomed;
         }
     }

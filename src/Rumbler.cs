@@ -68,12 +68,6 @@ public class Rumbler : MonoBehaviour
         rumbleDuration = _duration;
         rumbleTimer = 0f;
 
-        if (rumbleDuration <= 0f)
-        {
-            StopRumble();
-            return;
-        }
-
         isRumbling = true;
         // The motors start on the frame of the call, not one frame later.
         ApplyMotorSpeeds();

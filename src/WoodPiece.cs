@@ -55,6 +55,8 @@ public class WoodPiece : MonoBehaviour
         }
 
         SaveManager.getInstance.onElectricityBack += DestroyWoodPiece;
+        if (SaveManager.getInstance.isElectricity)
+            DestroyWoodPiece();
     }
 
     private void DestroyWoodPiece()

@@ -43,6 +43,8 @@ public class WoodPiecesPlank : MonoBehaviour
     private void Start()
     {
         SaveManager.getInstance.onElectricityBack += SetToFinishState;
+        if (SaveManager.getInstance.isElectricity)
+            SetToFinishState();
     }
 
     /// <summary>

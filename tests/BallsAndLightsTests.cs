@@ -15,7 +15,7 @@ public class BallsAndLightsTests : PlayTest
     Roll roll; Location anchor; Renderer rails;
     void Track()
     {
-        var ball = Make<Placeable>("Ball", b => { Set(b, "id", "ball"); Add<AudioSource>(b); Set(Add<Bowl>(b), "speed", 10f); Set(b.GetComponent<Bowl>(), "stopClip", new AudioClip()); });
+        var ball = Make<Placeable>("Ball", b => { Set(b, "id", "ball"); Add<AudioSource>(b); var w = Add<Bowl>(b); Set(w, "speed", 10f); Set(w, "stopClip", new AudioClip()); });
         Host.MakePrefab(ball.gameObject);
         roll = Make<Roll>("Roll");
         var ways = new BowlWay[4];
@@ -63,11 +63,13 @@ public class BallsAndLightsTests : PlayTest
         Assert.Null(Host.lastException);
     }
 
-    // Job 27: a closed way holds the ball (stop clip once) until the Roll opens it; a filled end point sends the ball back.
+    // Job 27: a closed way holds the ball (stop clip once) until the Roll opens it; a filled end point sends it back; the old BowlRoute still rolls.
     [Fact]
     public void ClosedWayHoldsTheBallAndAFilledEndPointSendsItBack()
     {
         Track();
+        var old = new GameObject("OldBall").transform; old.position = Vector3.forward * 9;
+        Make<BowlRoute>("Route", r => { Set(r, "routeTransforms", new BowlCheckPoint[] { ends[3] }); Set(r, "bowlSpeed", 10f); Set(r, "bowlTransform", old); });
         roll.SetToPosition(5);
         var bowl = Drop(); Frames(20);
         Assert.True(Vector3.Distance(bowl.transform.position, Vector3.right) <= 0.1f);
@@ -78,5 +80,119 @@ public class BallsAndLightsTests : PlayTest
         Assert.Equal(2, dists[1].GetComponent<Animator>().playedStates.Count);
         Assert.Empty(dists[2].GetComponent<Animator>().playedStates);
         Assert.Equal(0, solved);
+        Assert.True(Vector3.Distance(old.position, ends[3].getPosition) <= 0.1f);
+    }
+
+    // Light course: three socles (a Location each) holding candles, or left empty.
+    LightLabyrinthe Course(bool[] filled, out Placeable[] candles)
+    {
+        var socles = new LightSocle[3]; var c = candles = new Placeable[3];
+        for (int i = 0; i < 3; i++)
+        {
+            socles[i] = Make<LightSocle>("Socle" + i, s => { Add<AudioSource>(s); Set(Add<Location>(s), "linkedId", "candle"); });
+            c[i] = Make<Placeable>("Candle" + i, p => { Set(p, "id", "candle"); Add<MeshRenderer>(p).sharedMaterials = Mats(2); });
+            if (filled[i]) socles[i].GetComponent<Location>().DropPlaceableOnLocation(c[i]);
+        }
+        var run = Make<LightLabyrinthe>("Course", l =>
+        {
+            Set(l, "lightsParcourt", socles); Set(l, "timeForNextLight", 1f); Set(l, "lightCountForNextTimeStep", new[] { 1 });
+            Set(l, "timeSubstractStep", 0.5f); On(l, "onSuccesEvent", () => solved++);
+        });
+        Frames(1);
+        run.StartLightsParcours();
+        return run;
+    }
+    static bool Lit(Placeable p) => p.GetComponent<Renderer>().materials[1].GetColor("_EmissionColor").r > 1f;
+
+    // Job 28: each socle lights in turn (faster after the first step) and goes off again; the last one succeeds.
+    [Fact]
+    public void LightCourseLightsEachSocleInTurnAndSucceeds()
+    {
+        Course(new[] { true, true, true }, out var c);
+        Frames(6, 0.05f);   // 0.3 s
+        Assert.True(Lit(c[0]) && !Lit(c[1]));
+        Assert.False(c[0].GetComponentInParent<Location>().isInterractable);
+        Frames(8, 0.05f);   // 0.7 s: the delay dropped to 0.5 s
+        Assert.True(Lit(c[1]) && !Lit(c[2]));
+        Frames(10, 0.05f);  // 1.2 s
+        Assert.True(!Lit(c[0]) && Lit(c[2]));
+        Assert.True(c[0].GetComponentInParent<Location>().isInterractable);
+        Assert.Equal(0, solved);
+        Frames(10, 0.05f);  // 1.7 s
+        Assert.Equal(1, solved);
+    }
+
+    // Job 28: an empty socle stops the course (its sound still plays); nothing after it lights, no success.
+    [Fact]
+    public void EmptySocleStopsTheLightCourse()
+    {
+        Course(new[] { true, false, true }, out var c);
+        Frames(40, 0.05f);
+        Assert.True(Object.FindObjectsOfType<LightSocle>()[1].GetComponent<AudioSource>().isPlaying);
+        Assert.False(Lit(c[2]));
+        Assert.Equal(0, solved);
+    }
+
+    // Lifts: nine columns of one lift and one light each, the player (its motor off) at level 0.
+    LiftLightsManager lights; LiftColumn[] cols = new LiftColumn[9]; Transform player;
+    static LiftDifficulty Level(int decoys, int white)
+    {
+        var d = ScriptableObject.CreateInstance<LiftDifficulty>();
+        d.timeWhileLightsOff = 0.12f; d.timeBeforeLiftUp = 0.22f; d.numberOfWhiteLights = white;
+        d.mentis = new Mentis[decoys];
+        for (int i = 0; i < decoys; i++) d.mentis[i] = new Mentis { lightsCount = 2, lightsTime = 0.12f };
+        return d;
+    }
+    void Lifts()
+    {
+        Random.InitState(3);
+        player = Make<PlayerMotor>("Player", m => m.enabled = false).transform;
+        player.position = Vector3.up;
+        var doll = new GameObject("DollLift").transform; doll.position = new Vector3(0, 0.94f, 0);
+        var mgr = Make<LiftsManager>("Lifts", m => { Add<Animator>(m); Add<AudioSource>(m); Set(m, "elevatorSpeed", 0.42f); Set(m, "dollLiftParent", doll); Set(m, "liftColumn", cols); });
+        for (int i = 0; i < 9; i++)
+        {
+            var lift = Make<Lift>("Lift" + i, l => Add<AudioRandomiser>(l));
+            cols[i] = Make<LiftColumn>("Column" + i, c => { Set(c, "lifts", new[] { lift }); new GameObject("Light").AddComponent<Light>().transform.SetParent(c.transform); }, mgr.transform);
+            cols[i].GetComponentInChildren<Light>().transform.position = new Vector3(i, 2, 0);
+        }
+        lights = Add<LiftLightsManager>(mgr);
+        Set(lights, "liftDifficulties", new[] { Level(1, 3), Level(0, 5) });
+    }
+    int White() => System.Array.FindAll(cols, c => c.GetComponentInChildren<Light>().color == Color.white).Length;
+    static float Y(LiftColumn c) => Get<Lift[]>(c, "lifts")[0].transform.localPosition.y;
+
+    // Job 29: lights off, a decoy pattern, the white pattern; white columns lift and the player's new level picks the difficulty.
+    [Fact]
+    public void WhitePatternLiftsItsColumnsAndTheLevelPicksTheDifficulty()
+    {
+        Lifts();
+        Frames(6, 0.05f);
+        Assert.Equal(2, White());
+        Assert.True(cols[0].GetComponentInChildren<Light>().enabled);
+        Frames(3, 0.05f);
+        Assert.Equal(3, White());
+        var up = System.Array.FindAll(cols, c => c.GetComponentInChildren<Light>().color == Color.white);
+        Frames(11, 0.05f);
+        Assert.All(cols, c => Assert.Equal(System.Array.IndexOf(up, c) >= 0 ? 3.5f : 0f, Y(c), 3));
+        player.position = new Vector3(0, 4.5f, 0);
+        Frames(4, 0.05f);
+        Assert.Equal(1, lights.currentPlayerLevel);
+        Assert.Equal(5, White());
+        Assert.Null(Host.lastException);
+    }
+
+    // Job 29: the player reaching level 7 ends the puzzle: the lights go off and stay off.
+    [Fact]
+    public void LevelSevenEndsTheLifts()
+    {
+        Lifts();
+        Frames(10, 0.05f);
+        player.position = new Vector3(0, 7 * 3.5f + 1, 0);
+        Frames(11, 0.05f);
+        Assert.Equal(7, lights.currentPlayerLevel);
+        Frames(20, 0.05f);
+        Assert.All(cols, c => Assert.False(c.GetComponentInChildren<Light>().enabled));
+        Assert.Equal(3, White());
     }
 }

@@ -1,17 +1,12 @@
 using UnityEngine;
 using UnityEngine.Events;
 using UnityEngine.InputSystem;
-using UnityEngine.InputSystem.Controls;
 using UnityEngine.Rendering;
 using UnityEngine.UI;
 using Xunit;
 
 public class InteractionTests : InteractionScene
 {
-    static ButtonControl E => Keyboard.current.eKey;
-
-    static void Press(ButtonControl button) { button.Press(); Frames(1); button.Release(); Frames(1); }
-
     /// <summary>Player, save (with the clock and Party a level holds, if asked), inventory UI, and a
     /// key's PlaceableItem 1 m before the camera whose prefab is a Placeable with a renderer.</summary>
     Image CarryScene(bool withParty = false)
@@ -131,8 +126,7 @@ public class InteractionTests : InteractionScene
         PlayerPrefs.SetFloat("s_ex_rot", 240f);
         MakePlayer();
         var shelf = new GameObject("Shelf").transform;
-        var book = At<Examinable>("Book", 1.5f, b => b.transform.SetParent(shelf));
-        book.transform.localRotation = Quaternion.Euler(10, 20, 30);
+        var book = At<Examinable>("Book", 1.5f, b => { b.transform.SetParent(shelf); b.transform.localRotation = Quaternion.Euler(10, 20, 30); });
         var (position, rotation) = (book.transform.localPosition, book.transform.localRotation);
         Frames(1);
         Assert.Equal("examine", reticleImage.sprite.name);
@@ -153,8 +147,8 @@ public class InteractionTests : InteractionScene
         Assert.False(GameManager.getInstance.onPause);
         Assert.True(player.GetComponent<PlayerLocking>().locked);
         Assert.Equal(shelf, book.transform.parent);
-        Assert.True(Vector3.Distance(position, book.transform.localPosition) < 1e-5f, position + " " + book.transform.localPosition);
-        Assert.True(Quaternion.Angle(rotation, book.transform.localRotation) < 1e-2f);
+        Assert.Equal(position, book.transform.localPosition);
+        Assert.Equal(rotation, book.transform.localRotation);
     }
 
     // Job 7, restore: the item saved InInventory is back in the hands when the party loads.

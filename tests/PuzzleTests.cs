@@ -55,7 +55,7 @@ public class PuzzleTests : PuzzleScene
         Assert.Single(m.GetComponent<AudioSource>().playedOneShots);
     }
 
-    // Job 19: no scoring without power; exact hits first, then value hits, each digit counted once.
+    // Job 19: no scoring without power; exact hits, then value hits, each digit counted once.
     [Fact]
     public void MastermindShowsExactThenValueHits()
     {
@@ -73,7 +73,7 @@ public class PuzzleTests : PuzzleScene
         Assert.Equal(0, solved());
     }
 
-    // Job 20: the four cuckoo groups ring in turn; the rolls set to the code solve and silence them.
+    // Job 20: the cuckoo groups ring in turn; rolls set to the code solve and silence them.
     [Fact]
     public void CuckooGroupsRingAndCodeEndsThem()
     {
@@ -81,8 +81,8 @@ public class PuzzleTests : PuzzleScene
         var manager = Make<CuckooManager>("Cuckoos", c =>
         {
             Set(c, "timeBetweenClock", 1f); Set(c, "timeAfterSequence", 3f);
-            Set(c, "firstCuckooClocks", new[] { clocks[0] }); Set(c, "secondCuckooClocks", new[] { clocks[1] });
-            Set(c, "thirdCuckooClocks", new[] { clocks[2] }); Set(c, "fourthCuckooClocks", new[] { clocks[3] });
+            string[] group = { "first", "second", "third", "fourth" };
+            for (int i = 0; i < 4; i++) Set(c, group[i] + "CuckooClocks", new[] { clocks[i] });
         });
         var r = rolls = Enumerable.Range(0, 3).Select(_ => MakeRoll(10)).ToArray();
         var enigma = Make<CuckooClocksEnigma>("Enigma", e => { Set(e, "solution", new[] { 3, 0, 7 }); Set(e, "rolls", r); });
@@ -97,134 +97,81 @@ public class PuzzleTests : PuzzleScene
         Frames(10, 0.25f);
         Assert.Equal("2111", Rings()); // after the pause, the first group again
 
-        rolls[0].SetToPosition(8);
-        rolls[2].SetToPosition(3);
-        rolls[0].OneStepDown(); // position 7 shows the digit 3
+        enigma.CheckCode();
+        enigma.SetToFinish(); // position p shows the digit (10 - p) % 10
+        Assert.Equal(new[] { 7, 0, 3 }, rolls.Select(x => x.currentPosition));
+        rolls[0].OneStepUp();
+        Frames(6);
+        Assert.Equal(0, solved());
+        rolls[0].OneStepDown();
         Frames(6);
         Assert.Equal(1, solved());
         Frames(40, 0.25f);
         Assert.Equal("2111", Rings());
     }
 
-    // Job 20: a wrong code does not solve; SetToFinish turns the rolls to the code.
+    static Placeable Cloth(float weight) => Piece("cloth", more: p => Set(p.gameObject.AddComponent<HangerCloth>(), "clothWeight", weight));
+
+    // Job 21: weights tilt the bar; only level with five cloths solves it and locks them.
     [Fact]
-    public void CuckooCodeWrongThenSetToFinish()
+    public void HangersBarLevelWithFiveClothsSolves()
     {
-        var r = MakeRoll(10);
-        var enigma = Make<CuckooClocksEnigma>("Enigma", e => { Set(e, "solution", new[] { 3 }); Set(e, "rolls", new[] { r }); });
-        var solved = Count(enigma, "onSuccessEvent");
-        r.SetToPosition(3);
-        enigma.CheckCode();
-        Assert.Equal(0, solved());
-        enigma.SetToFinish();
-        Assert.Equal(7, r.currentPosition);
-        enigma.CheckCode();
-        Assert.Equal(1, solved());
-    }
-
-    HangersBarEnigma bar;
-    Location[] hooks;
-
-    void Hangers()
-    {
-        var b = bar = Make<HangersBarEnigma>("Bar", h => Set(h, "maximumRotationAngle", 40f));
-        hooks = Enumerable.Range(1, 5).Select(i => Slot("cloth", parent: b.transform)).ToArray();
+        var bar = Make<HangersBarEnigma>("Bar", h => Set(h, "maximumRotationAngle", 40f));
+        var hooks = Enumerable.Range(1, 5).Select(i => Slot("cloth", parent: bar.transform)).ToArray();
         for (int i = 0; i < 5; i++)
         {
             Set(bar, "barLocation" + (i + 1), hooks[i].gameObject);
             Ev(hooks[i], "onPlacedEvent").AddListener(bar.HangerExchange);
         }
-    }
-
-    static Placeable Cloth(float weight) => Piece("cloth", more: p => Set(p.gameObject.AddComponent<HangerCloth>(), "clothWeight", weight));
-
-    // Job 21: level with five cloths solves the bar and locks them; level with four does not.
-    [Fact]
-    public void HangersBarLevelWithFiveClothsSolves()
-    {
-        Hangers();
         var solved = Count(bar, "onSuccesEvent");
         var cloths = Enumerable.Range(0, 5).Select(_ => Cloth(1f)).ToArray();
         foreach (int i in new[] { 0, 1, 3, 4 }) Assert.True(hooks[i].DropPlaceableOnLocation(cloths[i]));
-        Assert.Equal(0, solved());
+        void Swap(Placeable p) { hooks[4].currentPlaceableLinked.transform.parent = null; hooks[4].ReleasePlaceableOnLocation(); hooks[4].DropPlaceableOnLocation(p); }
+        Swap(Cloth(9.75f)); // 2 + 1.5 - 1.5 - 19.5 = -17.5: half the way down
         hooks[2].DropPlaceableOnLocation(cloths[2]);
-        Assert.Equal(1, solved());
-        Assert.All(cloths, c => Assert.False(c.isInterractable));
-    }
-
-    // Job 21: the cloths' weights on their levers tilt the bar; five unlevel cloths do not solve it.
-    [Fact]
-    public void HangersBarTiltsByLeverWeights()
-    {
-        Hangers();
-        var solved = Count(bar, "onSuccesEvent");
-        float[] weights = { 1, 1, 1, 1, 9.75f }; // 2 + 1.5 - 1.5 - 19.5 = -17.5: half the way down
-        for (int i = 0; i < 5; i++) hooks[i].DropPlaceableOnLocation(Cloth(weights[i]));
         Frames(150);
         Assert.Equal(340f, bar.transform.localEulerAngles.x, 1);
         Assert.Equal(340f, hooks[0].transform.localEulerAngles.x, 1);
         Assert.Equal(0, solved());
+        Swap(cloths[4]);
+        Assert.Equal(1, solved());
+        Assert.All(cloths, c => Assert.False(c.isInterractable));
     }
 
-    Candle[] candles;
-
-    PentagramEnigma Pentagram()
+    // Job 22: a burnt-out candle must be placed again; all lit at once solves and keeps them lit.
+    [Fact]
+    public void PentagramAllCandlesLitAtOnceSolves()
     {
         var penta = Make<PentagramEnigma>("Pentagram", p =>
         {
             Set(p, "flam", p.gameObject.AddComponent<ParticleSystem>());
             for (int i = 0; i < 3; i++) Slot("candle", parent: p.transform, more: l =>
             {
-                var flame = new GameObject("Flame");
-                flame.SetActive(false);
                 var c = l.gameObject.AddComponent<Candle>();
-                Set(c, "candleWickTime", 2f); Set(c, "particleFlame", flame);
+                Set(c, "candleWickTime", 2f); Set(c, "particleFlame", new GameObject("Flame"));
             });
         });
-        candles = penta.GetComponentsInChildren<Candle>();
-        foreach (var c in candles)
-        {
-            Ev(c.GetComponent<Location>(), "onPlacedEvent").AddListener(c.BeginCandleTimer);
-            Ev(c.GetComponent<Location>(), "onPlacedEvent").AddListener(penta.CheckPentagramSolution);
-        }
+        var candles = penta.GetComponentsInChildren<Candle>();
+        var at = candles.Select(c => c.GetComponent<Location>()).ToArray();
+        for (int i = 0; i < 3; i++) { Ev(at[i], "onPlacedEvent").AddListener(candles[i].BeginCandleTimer); Ev(at[i], "onPlacedEvent").AddListener(penta.CheckPentagramSolution); }
+        var solved = Count(penta, "onSuccesEvent");
+        bool Lit(int i) => Get<GameObject>(candles[i], "particleFlame").activeSelf;
         Frames(1);
-        return penta;
-    }
-
-    bool Lit(int i) => Get<GameObject>(candles[i], "particleFlame").activeSelf;
-    bool Place(int i, Placeable p) => candles[i].GetComponent<Location>().DropPlaceableOnLocation(p);
-
-    // Job 22: every candle lit at once solves the pentagram and keeps them lit.
-    [Fact]
-    public void PentagramAllCandlesLitSolves()
-    {
-        var penta = Pentagram();
-        var solved = Count(penta, "onSuccesEvent");
-        for (int i = 0; i < 3; i++) { Place(i, Piece("candle")); Frames(25); }
-        Assert.Equal(1, solved());
-        Frames(200);
-        Assert.True(Lit(0) && Lit(1) && Lit(2));
-        Assert.All(candles, c => Assert.False(c.GetComponent<Location>().isInterractable));
-        Assert.Equal(ParticleSystemStopBehavior.StopEmitting, penta.GetComponent<ParticleSystem>().lastStopBehavior);
-    }
-
-    // Job 22: a candle burnt out before the last is placed leaves it unsolved until placed again.
-    [Fact]
-    public void PentagramBurntOutCandleMustBePlacedAgain()
-    {
-        var penta = Pentagram();
-        var solved = Count(penta, "onSuccesEvent");
         var first = Piece("candle");
-        Place(0, first);
+        at[0].DropPlaceableOnLocation(first);
         Frames(110);
         Assert.False(Lit(0));
-        Place(1, Piece("candle"));
-        Place(2, Piece("candle"));
+        at[1].DropPlaceableOnLocation(Piece("candle"));
+        at[2].DropPlaceableOnLocation(Piece("candle"));
         Assert.Equal(0, solved());
 
         first.transform.parent = null; // taken off, as a click does
-        candles[0].GetComponent<Location>().ReleasePlaceableOnLocation();
-        Place(0, first);
+        at[0].ReleasePlaceableOnLocation();
+        at[0].DropPlaceableOnLocation(first);
         Assert.Equal(1, solved());
+        Frames(200);
+        Assert.True(Lit(0) && Lit(1) && Lit(2));
+        Assert.All(at, l => Assert.False(l.isInterractable));
+        Assert.Equal(ParticleSystemStopBehavior.StopEmitting, penta.GetComponent<ParticleSystem>().lastStopBehavior);
     }
 }

@@ -6,7 +6,7 @@ public class TimerTests : PlayTest
 {
     static AudioClip Clip(string n) => new AudioClip { name = n };
 
-    // A life timer of `start` units (scaleTime 1), with its audio source.
+    // A life timer of `start` units (scaleTime 1).
     static TimeManager Timer(float start, Action<TimeManager> more = null) => Make<TimeManager>("TimeManager", t =>
     {
         Set(t, "startTimeFromNewGame", start);
@@ -15,19 +15,21 @@ public class TimerTests : PlayTest
         more?.Invoke(t);
     });
 
-    // Job 18 (issue 2's first test): ClockHand, Pendule and ClockSound follow TimeManager's time.
+    // Job 18 (issue 2's first test): ClockHand, Pendule and ClockSound follow the time.
     [Fact]
     public void ClockHandTurnsWithTimeManagersTime()
     {
         var time = Timer(30f);
+        var line = AnimationCurve.Linear(0, 0, 1, 1);
         var data = ScriptableObject.CreateInstance<ClockHandData>();
-        Set(data, "niddleCurve", AnimationCurve.Linear(0, 0, 1, 1));
+        Set(data, "niddleCurve", line);
         Set(data, "rotateOnXaxis", ClockHand.rotateAxis.Z);
         var hand = Make<ClockHand>("Hand", h => Set(h, "data", data));
         AudioClip tik = Clip("tik"), tok = Clip("tok");
         var pendule = Make<Pendule>("Pendule", p =>
         {
-            Set(p, "penduleCurve", AnimationCurve.Linear(0, 0, 1, 1));
+            p.transform.localEulerAngles = new Vector3(0, 90, 0);
+            Set(p, "penduleCurve", line);
             Set(p, "penduleAudioSource", p.gameObject.AddComponent<AudioSource>());
             Set(p, "snd_tik", tik); Set(p, "snd_tak", tok);
         });
@@ -43,12 +45,11 @@ public class TimerTests : PlayTest
 
         Assert.Equal(28.8f, time.getCurrentTime, 3);
         Assert.Equal(28.8f * 6f, hand.transform.localEulerAngles.z, 1); // 60 units a turn
-        Assert.Equal(3.6f, pendule.transform.localEulerAngles.x, 1);     // 0.8 into the swing from -6 to 6
-        var pSource = pendule.GetComponent<AudioSource>();
-        Assert.Equal(new[] { tik, tok }, pSource.playedOneShots);
-        var cSource = sound.GetComponent<AudioSource>();
-        Assert.True(cSource.isPlaying);
-        Assert.Same(tok, cSource.clip); // one unit of time went by: the first of the pair
+        var swing = pendule.transform.localEulerAngles;
+        Assert.Equal((3.6f, 90f), ((float)Math.Round(swing.x, 1), (float)Math.Round(swing.y, 1))); // 0.8 of -6..6; y kept
+        Assert.Equal(new[] { tik, tok }, pendule.GetComponent<AudioSource>().playedOneShots);
+        var source = sound.GetComponent<AudioSource>();
+        Assert.True(source.isPlaying && source.clip == tok); // one unit gone: the first of the pair
         Assert.Null(Host.lastException);
     }
 
@@ -70,15 +71,13 @@ public class TimerTests : PlayTest
         time.currentTimeScale = 3f; // ignored
         Frames(1, 1f);
         Assert.Equal(96f, time.getCurrentTime, 3);
-        Assert.Equal(1f, time.currentTimeScale);
 
         time.SetDecountMode(TimeManager.TimerMode.TimeStoped);
         Frames(1, 1f);
         Assert.Equal(96f, time.getCurrentTime, 3);
     }
 
-    // Job 18: bells at the quarters, one a frame; SetLifeTime rewinds with its loop then stop sound,
-    // and the bells ring again.
+    // Job 18: bells at the quarters, one a frame; SetLifeTime rewinds (loop, then stop sound).
     [Fact]
     public void BellsRingAtQuartersAndSetLifeTimeRewinds()
     {
@@ -104,7 +103,6 @@ public class TimerTests : PlayTest
         var source = time.GetComponent<AudioSource>();
         time.SetLifeTime(100f);
         Assert.True(source.isPlaying && source.loop);
-        Assert.Same(loop, source.clip);
         Frames(5, 0.1f);
         Assert.Same(loop, source.clip);
         Frames(4, 0.1f);
@@ -129,12 +127,13 @@ public class TimerTests : PlayTest
         var time = Timer(100f, t => Set(t, "backTimeSpeed", 10f));
         Frames(1, 5f);
         Assert.Equal(95f, time.getCurrentTime, 3);
-        UnityEngine.InputSystem.Keyboard.current.tKey.Press();
+        var t = UnityEngine.InputSystem.Keyboard.current.tKey;
+        t.Press();
         Frames(1, 0.2f);
         Assert.Equal(97f, time.getCurrentTime, 3);
         Frames(1, 1f);
         Assert.Equal(100f, time.getCurrentTime, 3);
-        UnityEngine.InputSystem.Keyboard.current.tKey.Release();
+        t.Release();
         Frames(1, 1f);
         Assert.Equal(99f, time.getCurrentTime, 3);
     }

@@ -1,8 +1,16 @@
 using UnityEngine;
 
-/// <summary>Rooms, scares and effects: the player as those scripts find it, and a drawn renderer.</summary>
+/// <summary>Rooms, scares, effects and UI helpers: the player as those scripts find it, a drawn renderer.</summary>
 public abstract class HauntScene : PlayTest
 {
+    protected static AnimationCurve Line => AnimationCurve.Linear(0, 0, 1, 1);
+
+    // Several serialized fields at once, as the inspector sets them.
+    protected static void Set(object target, params (string field, object value)[] fields)
+    {
+        foreach (var (field, value) in fields) Set(target, field, value);
+    }
+
     // The player (motor off: its input is not under test) at `at`, looking along +z, with its camera child.
     protected static PlayerMotor Player(Vector3 at, System.Action<GameObject> onCamera = null)
     {

@@ -1,4 +1,6 @@
 using UnityEngine;
+using UnityEngine.InputSystem;
+using UnityEngine.InputSystem.Controls;
 using UnityEngine.UI;
 
 /// <summary>
@@ -10,6 +12,11 @@ public abstract class InteractionScene : PlayTest
 {
     protected PlayerInteractor player;
     protected Image reticleImage;
+
+    protected static ButtonControl E => Keyboard.current.eKey;
+
+    /// <summary>A press for one frame, then a release for one frame.</summary>
+    protected static void Press(ButtonControl button) { button.Press(); Frames(1); button.Release(); Frames(1); }
 
     protected void MakePlayer()
     {

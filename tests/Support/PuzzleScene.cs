@@ -28,7 +28,6 @@ public abstract class PuzzleScene : PlayTest
 
     protected static UnityEvent Ev(object target, string field) => Get<UnityEvent>(target, field);
 
-    /// <summary>A counter of an event's calls.</summary>
     protected static Func<int> Count(object target, string field)
     {
         int n = 0;

@@ -23,6 +23,9 @@ namespace UnityEngine
 
         public AnimationCurve(params Keyframe[] keys) { this.keys = keys; }
 
+        /// <summary>An empty curve, as the engine's serializer leaves a curve field never set.</summary>
+        public AnimationCurve() : this(new Keyframe[0]) { }
+
         /// <summary>Keys sorted by time.</summary>
         public Keyframe[] keys
         {

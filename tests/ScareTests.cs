@@ -1,0 +1,254 @@
+using UnityEngine;
+using UnityEngine.AI;
+using UnityEngine.Events;
+using Xunit;
+using Random = UnityEngine.Random;
+
+public class ScareTests : HauntScene
+{
+    static Renderer heat;
+
+    // The doll's prefab, spawn points and jump-scare camera; the player's camera has zoom and heat distortion.
+    static SpawningDoll Doll(Vector3 player, params (float z, string anim)[] points)
+    {
+        Player(player, cam => { heat = Drawn(Make<Distortion>("Heat", null, cam.transform).gameObject); cam.AddComponent<PlayerCameraZoom>(); });
+        var jump = Make<Animator>("JumpCam", a => a.gameObject.AddComponent<AudioSource>());
+        jump.gameObject.SetActive(false);
+        var link = Make<EnigmaSaveLink>("DollSave");
+        _ = SaveManager.getInstance; // the scene's save manager lists the link
+        var list = Make<SpawnList>("Spawns", l =>
+        {
+            Set(l, "spawnPointSelectionType", SpawnList.SpawnPointSelectionType.Random);
+            foreach (var p in points) Make<SpawnPoint>("Point", s => { s.transform.localPosition = new Vector3(0, 0, p.z); Set(s, "animationId", p.anim); }, l.transform);
+        });
+        return Make<SpawningDoll>("Doll", d =>
+        {
+            d.gameObject.AddComponent<Animator>();
+            var fear = d.gameObject.AddComponent<FearEvent>();
+            Set(fear, "timeOnRaycastForEvent", 5f);
+            Set(d, ("fearEvent", fear), ("spawnList", list), ("jumpScareCamera", jump), ("saveLink", link));
+            Make<Visible>("Body", null, d.transform);
+            Make<FollowHeadScript>("Head", h => Set(h, "head", h.transform), d.transform);
+            Make<IntensiveSound>("Breath", s => s.gameObject.AddComponent<AudioSource>(), d.transform);
+        });
+    }
+
+    static void Seen(SpawningDoll d, bool seen) => d.GetComponentInChildren<Visible>().SendMessage(seen ? "OnBecameVisible" : "OnBecameInvisible");
+    static void Gaze(FearEvent f, int frames, float distance = 1f) { for (int i = 0; i < frames; i++) { f.OnRaycast(distance); Frames(1); } }
+    static float Heat => heat.material.GetFloat("_HeatDistortion");
+
+    // Job 36: unseen it takes a free point; near, distortion and breath rise; 0.5 s of gaze makes it rush and scare.
+    [Fact]
+    public void DollRushesAfterHalfASecondOfGaze()
+    {
+        Random.InitState(1);
+        var doll = Doll(new Vector3(0, 0, 20), (-3, ""), (-4, ""));
+        Frames(1);
+        Vector3 spot = doll.transform.position;
+        Assert.True(spot.z == -3 || spot.z == -4);
+        Seen(doll, true);
+        GameManager.getInstance.getPlayerMotor.transform.position = Vector3.zero;
+        Frames(10);
+        Assert.Equal(spot, doll.transform.position);
+        Assert.Equal(0.04f, Heat, 3);
+        var breath = doll.GetComponentInChildren<AudioSource>();
+        Assert.True(breath.isPlaying);
+        Assert.Equal(0.08f, breath.volume, 3);
+
+        var jump = Get<Animator>(doll, "jumpScareCamera");
+        Gaze(doll.GetComponent<FearEvent>(), 50);
+        Assert.False(doll.gameObject.activeSelf);
+        Assert.Equal("jumpToYou", doll.GetComponent<Animator>().currentState);
+        Assert.True(jump.gameObject.activeSelf && jump.IsTriggerSet("jumpScare") && jump.GetComponent<AudioSource>().isPlaying);
+        Assert.Equal(0f, Heat);
+        Assert.Contains(SaveManager.getInstance.enigmasStates, e => e.name == "DollSave" && e.finish);
+        Assert.Null(Host.lastException);
+    }
+
+    // Job 36: it moves once per unseen spell, never to its own point nor one faced; a short gaze leaves it be.
+    [Fact]
+    public void DollMovesOnlyToAnotherFreePoint()
+    {
+        var doll = Doll(Vector3.zero, (-3, "crawl"), (3, "sit"));
+        var player = GameManager.getInstance.getPlayerMotor.transform;
+        Frames(1);
+        Seen(doll, true); Frames(1);
+        Seen(doll, false); Frames(1);
+        Assert.Equal(-3f, doll.transform.position.z);
+        player.rotation = Quaternion.Euler(0, 180, 0);
+        Frames(1);
+        Assert.Equal(3f, doll.transform.position.z);
+        Assert.Equal("sit", doll.GetComponent<Animator>().currentState);
+        Seen(doll, true);
+        Gaze(doll.GetComponent<FearEvent>(), 20);
+        Frames(5);
+        Assert.True(doll.gameObject.activeSelf);
+    }
+
+    // Job 37: a gaze held on the painting closes its eyes, which then say so once.
+    [Fact]
+    public void HeldGazeClosesTheEyes()
+    {
+        int closed = 0;
+        var eyes = Make<ScaryEyes>("Eyes", e => { Set(e, "eyes", new[] { Drawn(e.gameObject) }); Get<UnityEvent>(e, "onClosedEvent").AddListener(() => closed++); });
+        var fear = Make<FearEvent>("Painting", f => Set(f, ("timeOnRaycastForEvent", 0.2f), ("timeAfterOnRaycast", 0.1f), ("playEventWhenRaycastIsOn", true)));
+        Get<UnityEvent>(fear, "onRaycastedEvent").AddListener(eyes.CloseEyes);
+        Gaze(fear, 20);
+        Frames(30);
+        Assert.Equal(1f, eyes.GetComponent<Renderer>().material.GetFloat("_EyesClose"), 1);
+        Assert.Equal(1, closed);
+    }
+
+    // Job 37: FearEvent's hold must be unbroken and near; its delay then runs once the gaze has left.
+    [Fact]
+    public void FearEventNeedsAnUnbrokenNearGazeThenItsDelay()
+    {
+        int fired = 0;
+        var fear = Make<FearEvent>("Shadow", f => Set(f, ("timeOnRaycastForEvent", 0.1f), ("timeAfterOnRaycast", 0.1f), ("haveMinimumDistance", true)));
+        Get<UnityEvent>(fear, "onRaycastedEvent").AddListener(() => fired++);
+        Gaze(fear, 10, 5f);
+        Gaze(fear, 3); Frames(1); Gaze(fear, 3);
+        Frames(10);
+        Gaze(fear, 20);
+        Assert.Equal(0, fired);
+        Frames(10);
+        Assert.Equal(1, fired);
+    }
+
+    // Job 37: ScaryDrawer, RandomActivation, RandomEvent and OnTimeCaller act by their chance and time.
+    [Fact]
+    public void ChanceAndTimedScares()
+    {
+        Random.InitState(5);
+        Player(new Vector3(0, 0, -5));
+        var drawer = Make<ScaryDrawer>("Drawer", d =>
+        {
+            Set(d.gameObject.AddComponent<Simple2PointsAnimation>(), "animationTime", 0.1f);
+            d.gameObject.AddComponent<Interractable>();
+            Set(d, "probability", 1f);
+        });
+        int fired = 0, events = 0, calls = 0;
+        var once = Make<RandomActivation>("Once", r => Set(r, ("probability", 1f), ("minimumCallBeforeStart", 1), ("disableCondition", RandomActivation.DisableCondition.DisableAfterCall)));
+        Get<UnityEvent>(once, "eventsToCall").AddListener(() => fired++);
+        var ev = Make<RandomEvent>("Event", r => Set(r, ("probabilityToAppear", 1f), ("tryEvery", 0.5f)));
+        Get<UnityEvent>(ev, "onRandomEvent").AddListener(() => events++);
+        var timer = Make<OnTimeCaller>("Timer", t => { Set(t, ("timeBeforeCall", 0.5f), ("destroyAfterUse", true)); Get<UnityEvent>(t, "onTimeEvent").AddListener(() => calls++); });
+        Frames(20);
+        Assert.Equal((0, 0), (events, calls));
+        drawer.SendMessage("OnBecameInvisible");
+        drawer.GetComponent<Interractable>().onInterraction.Invoke();
+        drawer.SendMessage("OnBecameVisible"); // 5 units away: too far to try
+        Assert.True(drawer.started);
+        drawer.SendMessage("OnBecameInvisible");
+        Assert.False(drawer.started);
+        for (int i = 0; i < 3; i++) once.TryToCall();
+        Assert.Equal(1, fired);
+        Frames(10);
+        Assert.False(drawer.GetComponent<Simple2PointsAnimation>().isOnZeroPosition);
+        Assert.Equal((1, 1), (events, calls));
+        Frames(100);
+        Assert.True(events >= 4 && calls == 1 && timer == null);
+    }
+
+    static SpawningSound SoundPrefab()
+    {
+        var go = new GameObject("Sound");
+        Host.MakePrefab(go);
+        return go.AddComponent<SpawningSound>();
+    }
+
+    // Job 37: a thrown object sounds on its first landing only; voices spawn near the player only.
+    [Fact]
+    public void ThrownObjectsAndVoicesSound()
+    {
+        Random.InitState(2);
+        Player(Vector3.zero);
+        var data = ScriptableObject.CreateInstance<SoundData>();
+        data.clips = new[] { new AudioClip() };
+        int landed = 0;
+        var vase = Make<ObjectProject>("Vase", o =>
+        {
+            o.gameObject.AddComponent<Rigidbody>().isKinematic = true;
+            Set(o, ("direction", Vector3.up * 2), ("force", 3f), ("prefab", SoundPrefab()), ("blockSoundData", data));
+        });
+        Get<UnityEvent>(vase, "onCollideEvent").AddListener(() => landed++);
+        var body = vase.GetComponent<Rigidbody>();
+        body.useGravity = false;
+        Frames(1);
+        vase.SendMessage("OnCollisionEnter", new Collision());
+        Assert.Equal((0, false), (landed, body.useGravity));
+        vase.Projection();
+        Frames(1);
+        Assert.Equal((false, new Vector3(0, 3, 0)), (body.isKinematic, body.velocity));
+        vase.SendMessage("OnCollisionEnter", new Collision());
+        vase.SendMessage("OnCollisionEnter", new Collision());
+        Assert.Equal((1, true), (landed, body.useGravity));
+        Assert.Equal(data.clips, Assert.Single(Object.FindObjectsOfType<SpawningSound>()).GetComponent<AudioSource>().playedOneShots);
+
+        VoicesSpawner Voices(float x) => Make<VoicesSpawner>("Voices", v =>
+        {
+            v.transform.position = new Vector3(x, 0, 1);
+            Set(v, ("prefab", SoundPrefab()), ("soundDatas", data), ("forceRange", 10f), ("spawnSize", Vector3.one * 2), ("forceCurve", Line));
+        });
+        VoicesSpawner near = Voices(0), far = Voices(50);
+        Frames(30, 0.1f);
+        Assert.True(near.transform.childCount >= 2);
+        var voice = near.transform.GetChild(0);
+        Assert.InRange(voice.localPosition.x, -1f, 1f);
+        Assert.Single(voice.GetComponent<AudioSource>().playedOneShots);
+        Assert.Equal(0, far.transform.childCount);
+    }
+
+    // Job 37: OnlyPlayerTrigger (layer, children not) relays enter/stay/exit; HorrorEventTrigger layers its children.
+    [Fact]
+    public void TriggersRelayAndTakeTheirLayer()
+    {
+        var other = new GameObject("Player").AddComponent<SphereCollider>();
+        string seen = "";
+        var only = Make<OnlyPlayerTrigger>("Only", t =>
+        {
+            t.gameObject.AddComponent<BoxCollider>();
+            new GameObject("Lamp").transform.SetParent(t.transform);
+            foreach (var e in new[] { "Enter", "Stay", "Exit" }) Get<UnityEvent>(t, "onTrigger" + e).AddListener(() => seen += e[0]);
+        });
+        var horror = Make<HorrorEventTrigger>("Horror", h => new GameObject("Shade").transform.SetParent(h.transform));
+        Frames(1);
+        Assert.All(only.GetComponents<Collider>(), c => Assert.True(c.isTrigger));
+        Assert.Equal((12, 0, 12), (only.gameObject.layer, only.transform.GetChild(0).gameObject.layer, horror.transform.GetChild(0).gameObject.layer));
+        foreach (var m in new[] { "Enter", "Stay", "Stay", "Exit" }) only.SendMessage("OnTrigger" + m, other);
+        Assert.Equal("ESSE", seen);
+    }
+
+    // Job 37: DontLookMe, FollowHeadScript, FollowingEyesPaint and AI_Ghost follow the player.
+    [Fact]
+    public void WatchersFollowThePlayer()
+    {
+        var player = Player(Vector3.zero).transform;
+        var dont = Make<DontLookMe>("Dont", d => d.transform.position = new Vector3(0, 0, 5));
+        var head = Make<FollowHeadScript>("Head", h => { h.transform.position = new Vector3(0, 0, 5); Set(h, ("head", h.transform), ("follow", true), ("freeMovement", true)); });
+        var paint = Drawn(Make<FollowingEyesPaint>("Paint", p => p.transform.position = new Vector3(-1, 0, 5)).gameObject);
+        var warp = new GameObject("Warp").transform;
+        var ghost = Make<AI_Ghost>("Ghost", g =>
+        {
+            g.transform.position = new Vector3(0, 0, 10);
+            warp.SetParent(g.transform, false);
+            Set(g, ("player", player), ("isFollowPlayer", true), ("curve", Line), ("distortionTransform", warp));
+        });
+        var lost = Make<AI_Ghost>("Lost");
+        Frames(1);
+        Assert.True(dont.isViewed);
+        Assert.Equal(0.08f, paint.material.GetFloat("_EyesX"), 4);
+        Assert.Equal(player.position, ghost.GetComponent<NavMeshAgent>().destination);
+        Assert.Equal(180f, warp.eulerAngles.y, 1);
+        Assert.False(lost.enabled);
+
+        player.rotation = Quaternion.Euler(0, 180, 0);
+        Frames(1);
+        Assert.False(dont.isViewed);
+        Assert.Equal(180f, head.transform.eulerAngles.y, 1);
+        player.position = new Vector3(-0.9f, 0, 4.6f);
+        Frames(1);
+        Assert.True(dont.isViewed);
+        Assert.Equal(0.05f, paint.material.GetFloat("_EyesX"), 4);
+    }
+}
