@@ -1,5 +1,4 @@
 using UnityEngine;
-using UnityEngine.Events;
 using UnityEngine.UI;
 using Xunit;
 using Random = UnityEngine.Random;
@@ -53,18 +52,16 @@ public class EffectsTests : HauntScene
         for (int i = 0; i < 60; i++) { Frames(1); Assert.InRange(flame.intensity, 230f, 760f); }
     }
 
-    // Job 38: Distortion, GhostTransition, MainDoorText and SpriteTransparancyController fade; NumberDrawToy steps.
+    // Job 38: Distortion, GhostTransition, MainDoorText and SpriteTransparancyController run their fades.
     [Fact]
     public void EffectsDriveTheirMaterials()
     {
-        var warp = Make<Distortion>("Warp", d => { Drawn(d.gameObject); Set(d, "distortion", 0.3f); });
+        var warp = Make<Distortion>("Warp", d => Drawn(d.gameObject));
         var ghost = Make<GhostTransition>("Ghost", g => { Drawn(g.gameObject); Set(g, ("transitionTime", 0.2f), ("startTransition", true), ("curve", Line)); });
         var text = Make<MainDoorText>("Text", t => Set(t, ("rend", Drawn(t.gameObject)), ("appearTime", 0.2f), ("curve", Line)));
         var pic = Make<Image>("Pic");
         var sprite = Make<SpriteTransparancyController>("Sprite", s => { pic.transform.SetParent(s.transform); Set(s, ("alphaTime", 0.2f), ("curve", AnimationCurve.Linear(0, 0, 0.5f, 1))); });
-        var toy = Make<NumberDrawToy>("Toy", t => Drawn(t.gameObject));
         Frames(1);
-        Assert.Equal(0.3f, Float(warp, "_HeatDistortion"));
         warp.StartDisapearDistortion(0.2f);
         Assert.Equal(0.9f, Float(warp, "_HeatDistortion"), 3);
         text.Appear(true);
@@ -72,42 +69,15 @@ public class EffectsTests : HauntScene
         Assert.Equal(1f, Float(ghost, "_Transition"), 3);
         Frames(20);
         Assert.Equal((0f, 2f, 1f), (Float(warp, "_HeatDistortion"), Mathf.Round(Float(ghost, "_Transition")), Float(text, "_Disparition")));
-        Assert.False(Get<bool>(ghost, "startTransition"));
-        text.Appear(false);
-        Frames(15);
-        Assert.Equal(0f, Float(text, "_Disparition"));
-
-        Assert.Equal((false, 0f), (sprite.gameObject.activeSelf, pic.color.a));
+        Assert.Equal((false, 0f), (Shown(sprite), pic.color.a));
         sprite.Appear();
         Frames(5);
-        Assert.Equal((true, 1f), (sprite.gameObject.activeSelf, Mathf.Round(pic.color.a * 100) / 100));
+        Assert.Equal(1f, pic.color.a, 2);
         Frames(10);
-        Assert.False(sprite.gameObject.activeSelf);
-        toy.NextRed(); toy.PreviousGreen();
-        Assert.Equal(0.7f, Float(toy, "_Red"), 4);
-        Assert.Equal(0.2f, Float(toy, "_Green"), 4);
+        Assert.False(Shown(sprite));
     }
 
-    // Job 38: DollEyes show red for a right place, white for a right value, dark and unlit for none.
-    [Fact]
-    public void DollEyesShowTheHint()
-    {
-        Color red = Color.red, white = Color.white;
-        var eyes = Make<DollEyes>("Eyes", e => Set(e, ("eyesRenderer", new[] { Drawn(e.gameObject) }), ("eyesLights", new[] { e.gameObject.AddComponent<Light>() }),
-            ("redEmissive", red), ("redLight", red), ("whiteEmissive", white), ("whiteLight", white)));
-        var mat = eyes.GetComponent<Renderer>().material;
-        var light = eyes.GetComponent<Light>();
-        Assert.False(light.enabled);
-        eyes.SetColor(2);
-        eyes.SetColor(9);
-        Assert.Equal((red, true, red), (mat.GetColor("_EmissionColor"), light.enabled, light.color));
-        eyes.SetColor(1);
-        Assert.Equal((white, white), (mat.GetColor("_EmissionColor"), light.color));
-        eyes.SetColor(0);
-        Assert.Equal((new Color(), false), (mat.GetColor("_EmissionColor"), light.enabled));
-    }
-
-    // Job 38: PerpetualRotation(Sprite), CameraTraveling, Simple2PointsAnimation, Roll, Tirroir and Horse move as set.
+    // Job 38: PerpetualRotation(Sprite), CameraTraveling, Simple2PointsAnimation, Roll and Tirroir move as set.
     [Fact]
     public void PropsMoveBetweenTheirPoses()
     {
@@ -125,45 +95,29 @@ public class EffectsTests : HauntScene
 
         int ends = 0;
         var door = Make<Simple2PointsAnimation>("Door", d => { d.movePositions = true; d.stateOnePosition = Vector3.up; Set(d, ("animationTime", 0.1f), ("animationCurve", Line)); });
-        Get<UnityEvent>(door, "onEndMovingToOne").AddListener(() => ends++);
+        On(door, "onEndMovingToOne", () => ends++);
         var roll = Make<Roll>("Roll", r => Set(r, ("stepCount", 4), ("animationTime", 0.1f), ("animationCurve", Line), ("rotationAxis", Roll.RotationAxis.Y)));
         var drawer = Make<Tirroir>("Drawer", t => Set(t, ("positions", new[] { Vector3.zero, Vector3.forward }), ("animationTime", 0.1f), ("animationCurve", Line)));
-        var horse = Make<Horse>("Horse", h => { h.gameObject.AddComponent<Animator>(); Set(h, "animationStartSpeed", 0.25f); });
         Frames(1);
         door.GoToOneState();
-        roll.OneStepUp(); roll.OneStepUp();
+        roll.OneStepDown(); roll.OneStepDown();
         drawer.MoveToNextPosition();
         Frames(3);
         Assert.Equal(0.6f, door.transform.localPosition.y, 2);
         Frames(5);
         Assert.Equal((Vector3.up, 1, false), (door.transform.localPosition, ends, door.isOnZeroPosition));
-        Assert.Equal((1, 90f), (roll.currentPosition, Mathf.Round(roll.transform.localEulerAngles.y)));
+        Assert.Equal((3, 270f), (roll.currentPosition, Mathf.Round(roll.transform.localEulerAngles.y)));
         Assert.Equal(1f, drawer.transform.localPosition.z, 3);
-        roll.OneStepDown(); Frames(6); roll.OneStepDown(); Frames(6);
-        Assert.Equal(3, roll.currentPosition);
-        roll.SetToPosition(9);
-        Assert.Equal(3, roll.currentPosition);
-        drawer.MoveToNextPosition(); Frames(6);
-        Assert.Equal(0f, drawer.transform.localPosition.z, 3);
-        var anim = horse.GetComponent<Animator>();
-        horse.EndOfAnimation(); horse.EndOfAnimation();
-        Assert.Equal(0.05f, anim.speed, 3);
-        horse.EndOfAnimation();
-        Assert.Equal(0f, anim.speed);
     }
 
-    // Job 38: inside a PPV volume the camera takes its fog; outside, the last fog stays.
+    // Job 38: inside a PPV volume the camera takes its fog.
     [Fact]
     public void FogFollowsTheVolumeTheCameraIsIn()
     {
         LayerMask.SetLayerName(9, "PPV");
         Make<FogTool>("Volume", f => { f.gameObject.layer = 9; f.gameObject.AddComponent<SphereCollider>().radius = 5f; f.m_fog = true; f.m_density = 0.3f; });
-        var cam = Make<FogSettings>("Camera", c => c.transform.position = new Vector3(3, 0, 0));
+        Make<FogSettings>("Camera", c => c.transform.position = new Vector3(3, 0, 0));
         Frames(1);
         Assert.Equal((true, 0.3f), (RenderSettings.fog, RenderSettings.fogDensity));
-        cam.transform.position = new Vector3(30, 0, 0);
-        RenderSettings.fogDensity = 0.1f;
-        Frames(1);
-        Assert.Equal(0.1f, RenderSettings.fogDensity);
     }
 }

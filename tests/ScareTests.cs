@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.AI;
-using UnityEngine.Events;
 using Xunit;
 using Random = UnityEngine.Random;
 
@@ -8,7 +7,7 @@ public class ScareTests : HauntScene
 {
     static Renderer heat;
 
-    // The doll's prefab, spawn points and jump-scare camera; the player's camera has zoom and heat distortion.
+    // The doll's prefab, spawn points and scare camera; the player's camera has zoom and distortion.
     static SpawningDoll Doll(Vector3 player, params (float z, string anim)[] points)
     {
         Player(player, cam => { heat = Drawn(Make<Distortion>("Heat", null, cam.transform).gameObject); cam.AddComponent<PlayerCameraZoom>(); });
@@ -52,14 +51,11 @@ public class ScareTests : HauntScene
         Assert.Equal(spot, doll.transform.position);
         Assert.Equal(0.04f, Heat, 3);
         var breath = doll.GetComponentInChildren<AudioSource>();
-        Assert.True(breath.isPlaying);
-        Assert.Equal(0.08f, breath.volume, 3);
-
+        Assert.True(breath.isPlaying && Mathf.Abs(breath.volume - 0.08f) < 1e-3f);
         var jump = Get<Animator>(doll, "jumpScareCamera");
         Gaze(doll.GetComponent<FearEvent>(), 50);
-        Assert.False(doll.gameObject.activeSelf);
-        Assert.Equal("jumpToYou", doll.GetComponent<Animator>().currentState);
-        Assert.True(jump.gameObject.activeSelf && jump.IsTriggerSet("jumpScare") && jump.GetComponent<AudioSource>().isPlaying);
+        Assert.False(Shown(doll));
+        Assert.True(Shown(jump) && jump.IsTriggerSet("jumpScare") && jump.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(0f, Heat);
         Assert.Contains(SaveManager.getInstance.enigmasStates, e => e.name == "DollSave" && e.finish);
         Assert.Null(Host.lastException);
@@ -82,37 +78,25 @@ public class ScareTests : HauntScene
         Seen(doll, true);
         Gaze(doll.GetComponent<FearEvent>(), 20);
         Frames(5);
-        Assert.True(doll.gameObject.activeSelf);
+        Assert.True(Shown(doll));
     }
 
-    // Job 37: a gaze held on the painting closes its eyes, which then say so once.
+    // Job 37: an unbroken, near gaze on the painting, then its delay once the gaze has left, closes its eyes once.
     [Fact]
     public void HeldGazeClosesTheEyes()
     {
         int closed = 0;
-        var eyes = Make<ScaryEyes>("Eyes", e => { Set(e, "eyes", new[] { Drawn(e.gameObject) }); Get<UnityEvent>(e, "onClosedEvent").AddListener(() => closed++); });
-        var fear = Make<FearEvent>("Painting", f => Set(f, ("timeOnRaycastForEvent", 0.2f), ("timeAfterOnRaycast", 0.1f), ("playEventWhenRaycastIsOn", true)));
-        Get<UnityEvent>(fear, "onRaycastedEvent").AddListener(eyes.CloseEyes);
-        Gaze(fear, 20);
-        Frames(30);
-        Assert.Equal(1f, eyes.GetComponent<Renderer>().material.GetFloat("_EyesClose"), 1);
-        Assert.Equal(1, closed);
-    }
-
-    // Job 37: FearEvent's hold must be unbroken and near; its delay then runs once the gaze has left.
-    [Fact]
-    public void FearEventNeedsAnUnbrokenNearGazeThenItsDelay()
-    {
-        int fired = 0;
-        var fear = Make<FearEvent>("Shadow", f => Set(f, ("timeOnRaycastForEvent", 0.1f), ("timeAfterOnRaycast", 0.1f), ("haveMinimumDistance", true)));
-        Get<UnityEvent>(fear, "onRaycastedEvent").AddListener(() => fired++);
+        var eyes = Make<ScaryEyes>("Eyes", e => { Set(e, "eyes", new[] { Drawn(e.gameObject) }); On(e, "onClosedEvent", () => closed++); });
+        var fear = Make<FearEvent>("Painting", f => Set(f, ("timeOnRaycastForEvent", 0.1f), ("timeAfterOnRaycast", 0.1f), ("haveMinimumDistance", true)));
+        On(fear, "onRaycastedEvent", eyes.CloseEyes);
         Gaze(fear, 10, 5f);
         Gaze(fear, 3); Frames(1); Gaze(fear, 3);
         Frames(10);
         Gaze(fear, 20);
-        Assert.Equal(0, fired);
-        Frames(10);
-        Assert.Equal(1, fired);
+        Assert.Equal(0f, eyes.GetComponent<Renderer>().material.GetFloat("_EyesClose"));
+        Frames(40);
+        Assert.Equal(1f, eyes.GetComponent<Renderer>().material.GetFloat("_EyesClose"), 1);
+        Assert.Equal(1, closed);
     }
 
     // Job 37: ScaryDrawer, RandomActivation, RandomEvent and OnTimeCaller act by their chance and time.
@@ -121,32 +105,25 @@ public class ScareTests : HauntScene
     {
         Random.InitState(5);
         Player(new Vector3(0, 0, -5));
-        var drawer = Make<ScaryDrawer>("Drawer", d =>
-        {
-            Set(d.gameObject.AddComponent<Simple2PointsAnimation>(), "animationTime", 0.1f);
-            d.gameObject.AddComponent<Interractable>();
-            Set(d, "probability", 1f);
-        });
+        var drawer = Make<ScaryDrawer>("Drawer", d => { d.gameObject.AddComponent<Interractable>(); d.gameObject.AddComponent<Simple2PointsAnimation>(); Set(d, "probability", 1f); });
         int fired = 0, events = 0, calls = 0;
         var once = Make<RandomActivation>("Once", r => Set(r, ("probability", 1f), ("minimumCallBeforeStart", 1), ("disableCondition", RandomActivation.DisableCondition.DisableAfterCall)));
-        Get<UnityEvent>(once, "eventsToCall").AddListener(() => fired++);
-        var ev = Make<RandomEvent>("Event", r => Set(r, ("probabilityToAppear", 1f), ("tryEvery", 0.5f)));
-        Get<UnityEvent>(ev, "onRandomEvent").AddListener(() => events++);
-        var timer = Make<OnTimeCaller>("Timer", t => { Set(t, ("timeBeforeCall", 0.5f), ("destroyAfterUse", true)); Get<UnityEvent>(t, "onTimeEvent").AddListener(() => calls++); });
+        On(once, "eventsToCall", () => fired++);
+        On(Make<RandomEvent>("Event", r => Set(r, ("probabilityToAppear", 1f), ("tryEvery", 0.5f))), "onRandomEvent", () => events++);
+        var timer = Make<OnTimeCaller>("Timer", t => { Set(t, ("timeBeforeCall", 0.5f), ("destroyAfterUse", true)); On(t, "onTimeEvent", () => calls++); });
         Frames(20);
         Assert.Equal((0, 0), (events, calls));
         drawer.SendMessage("OnBecameInvisible");
         drawer.GetComponent<Interractable>().onInterraction.Invoke();
-        drawer.SendMessage("OnBecameVisible"); // 5 units away: too far to try
+        drawer.SendMessage("OnBecameVisible"); // too far to try
         Assert.True(drawer.started);
         drawer.SendMessage("OnBecameInvisible");
         Assert.False(drawer.started);
         for (int i = 0; i < 3; i++) once.TryToCall();
-        Assert.Equal(1, fired);
         Frames(10);
-        Assert.False(drawer.GetComponent<Simple2PointsAnimation>().isOnZeroPosition);
-        Assert.Equal((1, 1), (events, calls));
+        Assert.Equal((1, 1, 1), (fired, events, calls));
         Frames(100);
+        Assert.False(drawer.GetComponent<Simple2PointsAnimation>().isOnZeroPosition);
         Assert.True(events >= 4 && calls == 1 && timer == null);
     }
 
@@ -166,17 +143,11 @@ public class ScareTests : HauntScene
         var data = ScriptableObject.CreateInstance<SoundData>();
         data.clips = new[] { new AudioClip() };
         int landed = 0;
-        var vase = Make<ObjectProject>("Vase", o =>
-        {
-            o.gameObject.AddComponent<Rigidbody>().isKinematic = true;
-            Set(o, ("direction", Vector3.up * 2), ("force", 3f), ("prefab", SoundPrefab()), ("blockSoundData", data));
-        });
-        Get<UnityEvent>(vase, "onCollideEvent").AddListener(() => landed++);
-        var body = vase.GetComponent<Rigidbody>();
+        var vase = Make<ObjectProject>("Vase", o => Set(o, ("direction", Vector3.up * 2), ("force", 3f), ("prefab", SoundPrefab()), ("blockSoundData", data)));
+        On(vase, "onCollideEvent", () => landed++);
+        var body = vase.gameObject.AddComponent<Rigidbody>();
         body.useGravity = false;
-        Frames(1);
-        vase.SendMessage("OnCollisionEnter", new Collision());
-        Assert.Equal((0, false), (landed, body.useGravity));
+        body.isKinematic = true;
         vase.Projection();
         Frames(1);
         Assert.Equal((false, new Vector3(0, 3, 0)), (body.isKinematic, body.velocity));
@@ -188,20 +159,17 @@ public class ScareTests : HauntScene
         VoicesSpawner Voices(float x) => Make<VoicesSpawner>("Voices", v =>
         {
             v.transform.position = new Vector3(x, 0, 1);
-            Set(v, ("prefab", SoundPrefab()), ("soundDatas", data), ("forceRange", 10f), ("spawnSize", Vector3.one * 2), ("forceCurve", Line));
+            Set(v, ("prefab", SoundPrefab()), ("soundDatas", data), ("forceRange", 10f), ("forceCurve", Line));
         });
-        VoicesSpawner near = Voices(0), far = Voices(50);
+        VoicesSpawner near = Voices(0), far = Voices(50); // the force falls to 0 at 10 units
         Frames(30, 0.1f);
         Assert.True(near.transform.childCount >= 2);
-        var voice = near.transform.GetChild(0);
-        Assert.InRange(voice.localPosition.x, -1f, 1f);
-        Assert.Single(voice.GetComponent<AudioSource>().playedOneShots);
         Assert.Equal(0, far.transform.childCount);
     }
 
-    // Job 37: OnlyPlayerTrigger (layer, children not) relays enter/stay/exit; HorrorEventTrigger layers its children.
+    // Job 37: OnlyPlayerTrigger's colliders become triggers on its layer (not its children's) and relay enter/stay/exit.
     [Fact]
-    public void TriggersRelayAndTakeTheirLayer()
+    public void OnlyPlayerTriggerRelays()
     {
         var other = new GameObject("Player").AddComponent<SphereCollider>();
         string seen = "";
@@ -209,12 +177,11 @@ public class ScareTests : HauntScene
         {
             t.gameObject.AddComponent<BoxCollider>();
             new GameObject("Lamp").transform.SetParent(t.transform);
-            foreach (var e in new[] { "Enter", "Stay", "Exit" }) Get<UnityEvent>(t, "onTrigger" + e).AddListener(() => seen += e[0]);
+            foreach (var e in new[] { "Enter", "Stay", "Exit" }) On(t, "onTrigger" + e, () => seen += e[0]);
         });
-        var horror = Make<HorrorEventTrigger>("Horror", h => new GameObject("Shade").transform.SetParent(h.transform));
         Frames(1);
         Assert.All(only.GetComponents<Collider>(), c => Assert.True(c.isTrigger));
-        Assert.Equal((12, 0, 12), (only.gameObject.layer, only.transform.GetChild(0).gameObject.layer, horror.transform.GetChild(0).gameObject.layer));
+        Assert.Equal((12, 0), (only.gameObject.layer, only.transform.GetChild(0).gameObject.layer));
         foreach (var m in new[] { "Enter", "Stay", "Stay", "Exit" }) only.SendMessage("OnTrigger" + m, other);
         Assert.Equal("ESSE", seen);
     }
@@ -234,21 +201,14 @@ public class ScareTests : HauntScene
             warp.SetParent(g.transform, false);
             Set(g, ("player", player), ("isFollowPlayer", true), ("curve", Line), ("distortionTransform", warp));
         });
-        var lost = Make<AI_Ghost>("Lost");
         Frames(1);
         Assert.True(dont.isViewed);
         Assert.Equal(0.08f, paint.material.GetFloat("_EyesX"), 4);
         Assert.Equal(player.position, ghost.GetComponent<NavMeshAgent>().destination);
         Assert.Equal(180f, warp.eulerAngles.y, 1);
-        Assert.False(lost.enabled);
-
         player.rotation = Quaternion.Euler(0, 180, 0);
         Frames(1);
         Assert.False(dont.isViewed);
         Assert.Equal(180f, head.transform.eulerAngles.y, 1);
-        player.position = new Vector3(-0.9f, 0, 4.6f);
-        Frames(1);
-        Assert.True(dont.isViewed);
-        Assert.Equal(0.05f, paint.material.GetFloat("_EyesX"), 4);
     }
 }

@@ -1,17 +1,20 @@
 using UnityEngine;
 
-/// <summary>Rooms, scares, effects and UI helpers: the player as those scripts find it, a drawn renderer.</summary>
+/// <summary>Rooms, scares, effects: the player as those scripts find it, a drawn renderer.</summary>
 public abstract class HauntScene : PlayTest
 {
     protected static AnimationCurve Line => AnimationCurve.Linear(0, 0, 1, 1);
 
-    // Several serialized fields at once, as the inspector sets them.
+    // Several serialized fields at once.
     protected static void Set(object target, params (string field, object value)[] fields)
     {
         foreach (var (field, value) in fields) Set(target, field, value);
     }
 
-    // The player (motor off: its input is not under test) at `at`, looking along +z, with its camera child.
+    // Wires a serialized UnityEvent.
+    protected static void On(object target, string unityEvent, UnityEngine.Events.UnityAction call) => Get<UnityEngine.Events.UnityEvent>(target, unityEvent).AddListener(call);
+
+    // The player (motor off: input is not under test) at `at`, facing +z, with its camera child.
     protected static PlayerMotor Player(Vector3 at, System.Action<GameObject> onCamera = null)
     {
         var cam = new GameObject("Camera");
@@ -22,6 +25,8 @@ public abstract class HauntScene : PlayTest
         p.transform.position = at;
         return p;
     }
+
+    protected static bool Shown(Component c) => c.gameObject.activeSelf;
 
     // A renderer with its own material on `go`.
     protected static Renderer Drawn(GameObject go)
