@@ -26,13 +26,6 @@ namespace Steamworks
             return true;
         }
 
-        public static bool ClearAchievement(string pchName)
-        {
-            if (pchName == null) return false;
-            unlocked.Remove(pchName);
-            return true;
-        }
-
         public static bool GetStat(string pchName, out int pData)
         {
             pData = 0;

@@ -7,19 +7,19 @@ namespace TMPro
 {
     public abstract class TMP_Text : MaskableGraphic
     {
-        [SerializeField] private string m_text = "";
-        [SerializeField] private TMP_FontAsset m_fontAsset;
+        [SerializeField] private string textValue = "";
+        [SerializeField] private TMP_FontAsset fontAsset;
 
         public virtual string text
         {
-            get { return m_text; }
-            set { m_text = value; }
+            get { return textValue; }
+            set { textValue = value; }
         }
 
         public TMP_FontAsset font
         {
-            get { return m_fontAsset; }
-            set { m_fontAsset = value; }
+            get { return fontAsset; }
+            set { fontAsset = value; }
         }
 
         /// <summary>Sets the text shown, as assigning <see cref="text"/> does.</summary>

@@ -10,13 +10,9 @@ namespace UnityEngine.AI
         /// <summary>Readback: the last destination set.</summary>
         public Vector3 destination { get; set; }
 
-        /// <summary>Readback: whether a destination was set.</summary>
-        public bool hasPath { get; private set; }
-
         public bool SetDestination(Vector3 target)
         {
             destination = target;
-            hasPath = true;
             return true;
         }
     }

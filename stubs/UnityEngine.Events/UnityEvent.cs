@@ -27,10 +27,8 @@ namespace UnityEngine.Events
         protected Delegate[] Snapshot() { return listeners.ToArray(); }
 
         /// <summary>Removes the listeners added from code.</summary>
-        public void RemoveAllListeners() { listeners.Clear(); }
 
         /// <summary>Host-side readback: how many listeners are registered.</summary>
-        public int listenerCount { get { return listeners.Count; } }
     }
 
     [Serializable]

@@ -1,21 +1,18 @@
 // Stand-in for UnityEngine.InputSystem.Controls (Input System package): the buttons, keys and 2D
-// axes of a device. The host sets them (Press/Release, Set); a press or release counts for "this
-// frame" on the next frame the host runs, as the engine reads input at the start of a frame.
+// axes of a device. The host sets them (Press/Release, Set); a press counts for "this frame" on
+// the next frame the host runs, as the engine reads input at the start of a frame.
 namespace UnityEngine.InputSystem.Controls
 {
     /// <summary>A button, pressed or not; ReadValue gives 1 or 0.</summary>
     public class ButtonControl
     {
         private bool pressed;
-        // Frames on which the last press and release are seen; 0 means never.
+        // Frame on which the last press is seen; 0 means never.
         private int pressFrame;
-        private int releaseFrame;
 
         public bool isPressed { get { return pressed; } }
 
         public bool wasPressedThisFrame { get { return pressFrame != 0 && pressFrame == Time.frameCount; } }
-
-        public bool wasReleasedThisFrame { get { return releaseFrame != 0 && releaseFrame == Time.frameCount; } }
 
         public float ReadValue() { return pressed ? 1f : 0f; }
 
@@ -32,16 +29,12 @@ namespace UnityEngine.InputSystem.Controls
         {
             if (!pressed) return;
             pressed = false;
-            releaseFrame = Time.frameCount + 1;
         }
     }
 
     /// <summary>A keyboard key.</summary>
     public class KeyControl : ButtonControl
     {
-        public Key keyCode { get; }
-
-        public KeyControl(Key key) { keyCode = key; }
     }
 
     /// <summary>A 2D value (mouse delta or scroll, stick); it keeps what the host last set.</summary>

@@ -14,14 +14,8 @@ namespace UnityEngine.InputSystem
 
         public ButtonControl buttonSouth { get; } = new ButtonControl();
         public ButtonControl buttonEast { get; } = new ButtonControl();
-        public ButtonControl buttonWest { get; } = new ButtonControl();
-        public ButtonControl buttonNorth { get; } = new ButtonControl();
         public ButtonControl startButton { get; } = new ButtonControl();
-        public ButtonControl selectButton { get; } = new ButtonControl();
-        public ButtonControl leftShoulder { get; } = new ButtonControl();
-        public ButtonControl rightShoulder { get; } = new ButtonControl();
         public ButtonControl leftTrigger { get; } = new ButtonControl();
-        public ButtonControl rightTrigger { get; } = new ButtonControl();
         public ButtonControl leftStickButton { get; } = new ButtonControl();
 
         /// <summary>Readback: the low-frequency (left, heavy) motor speed last set.</summary>

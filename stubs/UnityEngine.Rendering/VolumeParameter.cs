@@ -7,14 +7,14 @@ namespace UnityEngine.Rendering
     [Serializable]
     public class VolumeParameter<T>
     {
-        [SerializeField] private T m_Value;
+        [SerializeField] private T currentValue;
 
-        public VolumeParameter(T value) { m_Value = value; }
+        public VolumeParameter(T value) { currentValue = value; }
 
         public virtual T value
         {
-            get { return m_Value; }
-            set { m_Value = value; }
+            get { return currentValue; }
+            set { currentValue = value; }
         }
     }
 

@@ -6,12 +6,12 @@ namespace UnityEngine.UI
 {
     public abstract class Graphic : UIBehaviour
     {
-        [SerializeField] private Color m_Color = Color.white;
+        [SerializeField] private Color currentColor = Color.white;
 
         public virtual Color color
         {
-            get { return m_Color; }
-            set { m_Color = value; }
+            get { return currentColor; }
+            set { currentColor = value; }
         }
     }
 

@@ -7,38 +7,26 @@ namespace UnityEngine.UI
 {
     public class ScrollRect : UIBehaviour
     {
-        [SerializeField] private RectTransform m_Content;
-        [SerializeField] private RectTransform m_Viewport;
-        private Vector2 m_NormalizedPosition = new Vector2(0f, 1f);
+        [SerializeField] private RectTransform contentRect;
+        [SerializeField] private RectTransform viewportRect;
+        private Vector2 scrollPosition = new Vector2(0f, 1f);
 
         public RectTransform content
         {
-            get { return m_Content; }
-            set { m_Content = value; }
+            get { return contentRect; }
+            set { contentRect = value; }
         }
 
         public RectTransform viewport
         {
-            get { return m_Viewport; }
-            set { m_Viewport = value; }
+            get { return viewportRect; }
+            set { viewportRect = value; }
         }
 
         public Vector2 normalizedPosition
         {
-            get { return m_NormalizedPosition; }
-            set { m_NormalizedPosition = value; }
-        }
-
-        public float horizontalNormalizedPosition
-        {
-            get { return m_NormalizedPosition.x; }
-            set { m_NormalizedPosition = new Vector2(value, m_NormalizedPosition.y); }
-        }
-
-        public float verticalNormalizedPosition
-        {
-            get { return m_NormalizedPosition.y; }
-            set { m_NormalizedPosition = new Vector2(m_NormalizedPosition.x, value); }
+            get { return scrollPosition; }
+            set { scrollPosition = value; }
         }
     }
 }

@@ -6,18 +6,12 @@ namespace UnityEngine.UI
 {
     public class Selectable : UIBehaviour
     {
-        [SerializeField] private bool m_Interactable = true;
+        [SerializeField] private bool isInteractable = true;
 
         public bool interactable
         {
-            get { return m_Interactable; }
-            set { m_Interactable = value; }
-        }
-
-        /// <summary>True when the control is active, enabled and interactable.</summary>
-        public virtual bool IsInteractable()
-        {
-            return m_Interactable && isActiveAndEnabled;
+            get { return isInteractable; }
+            set { isInteractable = value; }
         }
 
         /// <summary>Makes this object the EventSystem's selection; nothing happens without an EventSystem.</summary>

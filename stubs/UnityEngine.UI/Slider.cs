@@ -12,57 +12,57 @@ namespace UnityEngine.UI
         {
         }
 
-        [SerializeField] private float m_MinValue = 0f;
-        [SerializeField] private float m_MaxValue = 1f;
-        [SerializeField] private bool m_WholeNumbers;
-        [SerializeField] private float m_Value;
-        [SerializeField] private SliderEvent m_OnValueChanged = new SliderEvent();
+        [SerializeField] private float minLimit = 0f;
+        [SerializeField] private float maxLimit = 1f;
+        [SerializeField] private bool onlyWholeNumbers;
+        [SerializeField] private float currentValue;
+        [SerializeField] private SliderEvent changedEvent = new SliderEvent();
 
         public SliderEvent onValueChanged
         {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
+            get { return changedEvent; }
+            set { changedEvent = value; }
         }
 
         public float value
         {
-            get { return m_Value; }
+            get { return currentValue; }
             set { Set(value); }
         }
 
         public float minValue
         {
-            get { return m_MinValue; }
-            set { m_MinValue = value; Set(m_Value); }
+            get { return minLimit; }
+            set { minLimit = value; Set(currentValue); }
         }
 
         public float maxValue
         {
-            get { return m_MaxValue; }
-            set { m_MaxValue = value; Set(m_Value); }
+            get { return maxLimit; }
+            set { maxLimit = value; Set(currentValue); }
         }
 
         public bool wholeNumbers
         {
-            get { return m_WholeNumbers; }
-            set { m_WholeNumbers = value; Set(m_Value); }
+            get { return onlyWholeNumbers; }
+            set { onlyWholeNumbers = value; Set(currentValue); }
         }
 
         private float Bound(float input)
         {
-            float lo = Mathf.Min(m_MinValue, m_MaxValue);
-            float hi = Mathf.Max(m_MinValue, m_MaxValue);
+            float lo = Mathf.Min(minLimit, maxLimit);
+            float hi = Mathf.Max(minLimit, maxLimit);
             float result = Mathf.Clamp(input, lo, hi);
-            if (m_WholeNumbers) result = Mathf.Round(result);
+            if (onlyWholeNumbers) result = Mathf.Round(result);
             return result;
         }
 
         private void Set(float input)
         {
             float bounded = Bound(input);
-            if (bounded == m_Value) return;
-            m_Value = bounded;
-            m_OnValueChanged.Invoke(m_Value);
+            if (bounded == currentValue) return;
+            currentValue = bounded;
+            changedEvent.Invoke(currentValue);
         }
     }
 }

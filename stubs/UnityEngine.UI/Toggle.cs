@@ -12,23 +12,23 @@ namespace UnityEngine.UI
         {
         }
 
-        [SerializeField] private bool m_IsOn;
-        [SerializeField] private ToggleEvent m_OnValueChanged = new ToggleEvent();
+        [SerializeField] private bool isOnValue;
+        [SerializeField] private ToggleEvent changedEvent = new ToggleEvent();
 
         public ToggleEvent onValueChanged
         {
-            get { return m_OnValueChanged; }
-            set { m_OnValueChanged = value; }
+            get { return changedEvent; }
+            set { changedEvent = value; }
         }
 
         public bool isOn
         {
-            get { return m_IsOn; }
+            get { return isOnValue; }
             set
             {
-                if (m_IsOn == value) return;
-                m_IsOn = value;
-                m_OnValueChanged.Invoke(m_IsOn);
+                if (isOnValue == value) return;
+                isOnValue = value;
+                changedEvent.Invoke(isOnValue);
             }
         }
     }

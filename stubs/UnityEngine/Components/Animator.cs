@@ -8,7 +8,6 @@ namespace UnityEngine
     {
         private readonly Dictionary<string, float> floats = new Dictionary<string, float>();
         private readonly Dictionary<string, bool> bools = new Dictionary<string, bool>();
-        private readonly Dictionary<string, int> ints = new Dictionary<string, int>();
         private readonly HashSet<string> triggers = new HashSet<string>();
 
         public Animator() { }
@@ -22,34 +21,22 @@ namespace UnityEngine
         public void SetBool(string name, bool value) { bools[name] = value; }
         public bool GetBool(string name) { return bools.TryGetValue(name, out bool v) && v; }
 
-        public void SetInteger(string name, int value) { ints[name] = value; }
-        public int GetInteger(string name) { return ints.TryGetValue(name, out int v) ? v : 0; }
 
-        /// <summary>Arms the trigger until the controller would consume it (here: until ResetTrigger).</summary>
-        public void SetTrigger(string name)
-        {
-            triggers.Add(name);
-            triggersSet.Add(name);
-        }
-        public void ResetTrigger(string name) { triggers.Remove(name); }
+        /// <summary>Arms the trigger (no controller consumes it here).</summary>
+        public void SetTrigger(string name) { triggers.Add(name); }
 
         /// <summary>Host read-back: whether the trigger is armed.</summary>
         public bool IsTriggerSet(string name) { return triggers.Contains(name); }
-        /// <summary>Host read-back: every SetTrigger call, oldest first.</summary>
-        public readonly List<string> triggersSet = new List<string>();
 
         /// <summary>Jumps to the state; layer -1 means the first layer holding that state.</summary>
         public void Play(string stateName, int layer = -1, float normalizedTime = float.NegativeInfinity)
         {
             currentState = stateName;
-            currentStateNormalizedTime = float.IsNegativeInfinity(normalizedTime) ? 0f : normalizedTime;
             playedStates.Add(stateName);
         }
 
         /// <summary>Host read-back: the state last given to Play (null before any).</summary>
         public string currentState { get; private set; }
-        /// <summary>Host read-back: where in that state Play started it (0 to 1).</summary>
-        public float currentStateNormalizedTime { get; private set; }
         /// <summary>Host read-back: every state given to Play, oldest first.</summary>
         public readonly List<string> playedStates = new List<string>();
     }

@@ -38,8 +38,6 @@ namespace UnityEngine
 
         /// <summary>Host read-back: every clip given to PlayOneShot, oldest first.</summary>
         public readonly List<AudioClip> playedOneShots = new List<AudioClip>();
-        /// <summary>Host read-back: the volume scale of each entry of playedOneShots.</summary>
-        public readonly List<float> playedOneShotScales = new List<float>();
         /// <summary>Host read-back: how many times Play was called.</summary>
         public int playCount { get; private set; }
 
@@ -57,7 +55,6 @@ namespace UnityEngine
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
         {
             playedOneShots.Add(clip);
-            playedOneShotScales.Add(volumeScale);
         }
     }
 }

@@ -47,7 +47,6 @@ namespace UnityEngine
         public Color GetColor(string name) { return colors.TryGetValue(name, out Color v) ? v : default(Color); }
 
         public void SetVector(string name, Vector4 value) { vectors[name] = value; }
-        public Vector4 GetVector(string name) { return vectors.TryGetValue(name, out Vector4 v) ? v : default(Vector4); }
 
         public void SetTexture(string name, Texture value) { textures[name] = value; }
         public Texture GetTexture(string name) { return textures.TryGetValue(name, out Texture v) ? v : null; }
@@ -59,14 +58,7 @@ namespace UnityEngine
             set { SetTexture("_MainTex", value); }
         }
 
-        /// <summary>True once any value was set under <paramref name="name"/>.</summary>
-        public bool HasProperty(string name)
-        {
-            return floats.ContainsKey(name) || colors.ContainsKey(name) || vectors.ContainsKey(name) || textures.ContainsKey(name);
-        }
-
         public void EnableKeyword(string keyword) { keywords.Add(keyword); }
-        public void DisableKeyword(string keyword) { keywords.Remove(keyword); }
         public bool IsKeywordEnabled(string keyword) { return keywords.Contains(keyword); }
     }
 }

@@ -28,17 +28,13 @@ namespace UnityEngine
 
         /// <summary>Host side: how many times Quit was called.</summary>
         public static int quitCount { get; private set; }
-        /// <summary>Host side: the URLs opened.</summary>
-        public static readonly List<string> openedURLs = new List<string>();
 
         public static void Quit() { quitCount++; }
-        public static void OpenURL(string url) { openedURLs.Add(url); }
 
         internal static void HostReset()
         {
             targetFrameRate = -1;
             quitCount = 0;
-            openedURLs.Clear();
         }
     }
 }

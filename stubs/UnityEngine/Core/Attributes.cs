@@ -9,31 +9,29 @@ namespace UnityEngine
 
     public sealed class HideInInspector : Attribute { }
 
-    public class PropertyAttribute : Attribute { }
-
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class HeaderAttribute : PropertyAttribute
+    public class HeaderAttribute : Attribute
     {
         public HeaderAttribute(string header) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
-    public class TooltipAttribute : PropertyAttribute
+    public class TooltipAttribute : Attribute
     {
         public TooltipAttribute(string tooltip) { }
     }
 
     [AttributeUsage(AttributeTargets.Field)]
-    public class RangeAttribute : PropertyAttribute
+    public class RangeAttribute : Attribute
     {
         public RangeAttribute(float min, float max) { }
     }
 
     [AttributeUsage(AttributeTargets.Field, AllowMultiple = true)]
-    public class SpaceAttribute : PropertyAttribute { }
+    public class SpaceAttribute : Attribute { }
 
     [AttributeUsage(AttributeTargets.Field)]
-    public class ColorUsageAttribute : PropertyAttribute
+    public class ColorUsageAttribute : Attribute
     {
         public ColorUsageAttribute(bool showAlpha, bool hdr) { }
     }

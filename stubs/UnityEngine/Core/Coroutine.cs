@@ -13,44 +13,11 @@ namespace UnityEngine
         public WaitForSeconds(float seconds) { this.seconds = seconds; }
     }
 
-    public class WaitForSecondsRealtime : YieldInstruction
-    {
-        internal readonly float seconds;
-        public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
-    }
-
-    public class WaitForEndOfFrame : YieldInstruction { }
-
-    public class WaitForFixedUpdate : YieldInstruction { }
-
-    public abstract class CustomYieldInstruction : IEnumerator
-    {
-        public abstract bool keepWaiting { get; }
-        public object Current { get { return null; } }
-        public bool MoveNext() { return keepWaiting; }
-        public void Reset() { }
-    }
-
-    public sealed class WaitUntil : CustomYieldInstruction
-    {
-        private readonly Func<bool> predicate;
-        public WaitUntil(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return !predicate(); } }
-    }
-
-    public sealed class WaitWhile : CustomYieldInstruction
-    {
-        private readonly Func<bool> predicate;
-        public WaitWhile(Func<bool> predicate) { this.predicate = predicate; }
-        public override bool keepWaiting { get { return predicate(); } }
-    }
-
     public sealed class Coroutine : YieldInstruction
     {
         internal readonly MonoBehaviour owner;
         internal readonly IEnumerator routine;
         internal bool done;
-        internal bool atEndOfFrame;
         private Func<bool> ready;
 
         internal Coroutine(MonoBehaviour owner, IEnumerator routine)
@@ -59,9 +26,9 @@ namespace UnityEngine
             this.routine = routine;
         }
 
-        internal bool IsReady(bool endOfFrame)
+        internal bool IsReady()
         {
-            return !done && atEndOfFrame == endOfFrame && (ready == null || ready());
+            return !done && ready();
         }
 
         internal void Stop()
@@ -90,7 +57,6 @@ namespace UnityEngine
                 owner.coroutines.Remove(this);
                 return;
             }
-            atEndOfFrame = false;
             object current = routine.Current;
             int frame = Time.frameCount;
             switch (current)
@@ -99,22 +65,11 @@ namespace UnityEngine
                     double at = Time.timeAsDouble + wait.seconds - 1e-6;
                     ready = () => Time.timeAsDouble >= at;
                     break;
-                case WaitForSecondsRealtime wait:
-                    double realAt = Time.unscaledTimeAsDouble + wait.seconds - 1e-6;
-                    ready = () => Time.unscaledTimeAsDouble >= realAt;
-                    break;
-                case WaitForEndOfFrame _:
-                    atEndOfFrame = true;
-                    ready = null;
-                    break;
                 case Coroutine other:
                     ready = () => other.done;
                     break;
                 case AsyncOperation operation:
                     ready = () => operation.isDone;
-                    break;
-                case CustomYieldInstruction custom:
-                    ready = () => !custom.keepWaiting;
                     break;
                 case IEnumerator nested:
                     Coroutine child = owner.StartCoroutine(nested);

@@ -19,7 +19,7 @@ namespace UnityEngine
         /// <summary>Host side: names a project layer, as the project's tag manager does.</summary>
         public static void SetLayerName(int layer, string name) { names[name] = layer; }
 
-        public static int NameToLayer(string name)
+        private static int NameToLayer(string name)
         {
             if (names.TryGetValue(name, out int layer)) return layer;
             int builtIn = Array.IndexOf(defaultNames, name);
@@ -69,7 +69,6 @@ namespace UnityEngine
 
         /// <summary>The resolutions the display offers; the host may set others.</summary>
         public static Resolution[] resolutions { get; set; } = DefaultResolutions();
-        public static Resolution currentResolution { get { return new Resolution { width = width, height = height }; } }
 
         private static Resolution[] DefaultResolutions()
         {

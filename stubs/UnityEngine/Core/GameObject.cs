@@ -3,7 +3,6 @@
 using System;
 using System.Collections.Generic;
 using System.Linq;
-using UnityEngine.SceneManagement;
 
 namespace UnityEngine
 {
@@ -18,7 +17,6 @@ namespace UnityEngine
         public string tag { get; set; } = "Untagged";
         public Transform transform { get; private set; }
         public GameObject gameObject { get { return this; } }
-        public Scene scene { get { return SceneManager.GetActiveScene(); } }
 
         public GameObject() : this("New Game Object") { }
 
@@ -28,11 +26,6 @@ namespace UnityEngine
             Host.Register(this);
             transform = new Transform();
             Attach(transform);
-        }
-
-        public GameObject(string name, params Type[] components) : this(name)
-        {
-            foreach (Type type in components) AddComponent(type);
         }
 
         /// <summary>An object made by Instantiate: no Transform of its own yet.</summary>

@@ -44,9 +44,8 @@ namespace UnityEngine
             }
             if (Time.timeScale > 0f) Send("FixedUpdate");
             Send("Update");
-            RunCoroutines(false);
+            RunCoroutines();
             Send("LateUpdate");
-            RunCoroutines(true);
             foreach (var pending in pendingDestroys.Where(p => p.at <= Time.timeAsDouble + 1e-6).ToList())
             {
                 pendingDestroys.Remove(pending);
@@ -75,13 +74,13 @@ namespace UnityEngine
             }
         }
 
-        private static void RunCoroutines(bool endOfFrame)
+        private static void RunCoroutines()
         {
             foreach (MonoBehaviour mb in Running())
             {
                 foreach (Coroutine c in mb.coroutines.ToList())
                 {
-                    if (!mb.isDestroyed && mb.gameObject.activeInHierarchy && c.IsReady(endOfFrame)) c.MoveNext();
+                    if (!mb.isDestroyed && mb.gameObject.activeInHierarchy && c.IsReady()) c.MoveNext();
                 }
             }
         }

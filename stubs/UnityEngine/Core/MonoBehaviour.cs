@@ -77,8 +77,6 @@ namespace UnityEngine
             return null;
         }
 
-        internal bool HasMessage(string methodName) { return Find(GetType(), methodName, null) != null; }
-
         public Coroutine StartCoroutine(IEnumerator routine)
         {
             if (!owner.activeInHierarchy)
@@ -112,7 +110,5 @@ namespace UnityEngine
             foreach (Coroutine c in coroutines.ToArray()) c.Stop();
             coroutines.Clear();
         }
-
-        public static void print(object message) { Debug.Log(message); }
     }
 }

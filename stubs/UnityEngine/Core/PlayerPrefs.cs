@@ -37,12 +37,6 @@ namespace UnityEngine
 
         public static bool HasKey(string key) { return all.ContainsKey(key); }
 
-        public static void DeleteKey(string key)
-        {
-            all.Remove(key);
-            Save();
-        }
-
         public static void DeleteAll()
         {
             all.Clear();
@@ -51,7 +45,6 @@ namespace UnityEngine
 
         public static void SetInt(string key, int value) { Set(key, "i:" + value.ToString(CultureInfo.InvariantCulture)); }
         public static void SetFloat(string key, float value) { Set(key, "f:" + value.ToString("R", CultureInfo.InvariantCulture)); }
-        public static void SetString(string key, string value) { Set(key, "s:" + value); }
 
         public static int GetInt(string key, int defaultValue = 0)
         {
@@ -61,11 +54,6 @@ namespace UnityEngine
         public static float GetFloat(string key, float defaultValue = 0f)
         {
             return all.TryGetValue(key, out string v) && v.StartsWith("f:") ? float.Parse(v.Substring(2), CultureInfo.InvariantCulture) : defaultValue;
-        }
-
-        public static string GetString(string key, string defaultValue = "")
-        {
-            return all.TryGetValue(key, out string v) && v.StartsWith("s:") ? v.Substring(2) : defaultValue;
         }
 
         /// <summary>A new start reads the file again.</summary>

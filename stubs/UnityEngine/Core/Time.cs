@@ -10,9 +10,7 @@ namespace UnityEngine
         public static float fixedDeltaTime { get; set; } = 0.02f;
         public static float fixedUnscaledDeltaTime { get; private set; } = 0.02f;
         public static double timeAsDouble { get; private set; }
-        public static double unscaledTimeAsDouble { get; private set; }
         public static float time { get { return (float)timeAsDouble; } }
-        public static float unscaledTime { get { return (float)unscaledTimeAsDouble; } }
         public static int frameCount { get; private set; }
 
         public static float timeScale
@@ -29,7 +27,6 @@ namespace UnityEngine
             fixedUnscaledDeltaTime = dt;
             fixedDeltaTime = dt * scale;
             timeAsDouble += deltaTime;
-            unscaledTimeAsDouble += dt;
         }
 
         internal static void HostReset()
@@ -37,7 +34,7 @@ namespace UnityEngine
             scale = 1f;
             deltaTime = unscaledDeltaTime = 0f;
             fixedDeltaTime = fixedUnscaledDeltaTime = 0.02f;
-            timeAsDouble = unscaledTimeAsDouble = 0;
+            timeAsDouble = 0;
             frameCount = 0;
         }
     }

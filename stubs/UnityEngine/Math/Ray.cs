@@ -11,6 +11,5 @@ namespace UnityEngine
         /// <summary>Always normalised, as in the engine.</summary>
         public Vector3 direction { get => dir; set => dir = value.normalized; }
 
-        public Vector3 GetPoint(float distance) => origin + dir * distance;
     }
 }
