@@ -261,24 +261,14 @@ public class NavigationUIManager : MonoBehaviour
     {
         ShowPanel(helpPanel);
 
-        if (helpPicSprites == null || helpPicSprites.helpPicSprites == null || helpPicSprites.helpPicSprites.Length == 0)
-        {
-            Debug.LogWarning("Aucune image d'aide assignée dans l'inspector");
-            return;
-        }
-
         int _index = Mathf.Min(GetFinishedEnigmasCount(), helpPicSprites.helpPicSprites.Length - 1);
-        if (helpImage != null)
-            helpImage.sprite = helpPicSprites.helpPicSprites[_index];
+        helpImage.sprite = helpPicSprites.helpPicSprites[_index];
     }
 
     private int GetFinishedEnigmasCount()
     {
         EnigmasStateStruct[] _enigmas = SaveManager.getInstance.enigmasStates;
         int _count = 0;
-
-        if (_enigmas == null)
-            return 0;
 
         for (int i = 0; i < _enigmas.Length; i++)
         {

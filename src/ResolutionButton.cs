@@ -20,8 +20,7 @@ public class ResolutionButton : MonoBehaviour
         LoadResolutions();
 
         // Listened from here, after the saved index is shown, so showing it does not save it again.
-        if (resolutionDropdown != null)
-            resolutionDropdown.onValueChanged.AddListener(SetResolution);
+        resolutionDropdown.onValueChanged.AddListener(SetResolution);
 
         // The saved choice holds from the start, as the other graphics options.
         SetResolutionByCurrentIndex();
@@ -58,13 +57,10 @@ public class ResolutionButton : MonoBehaviour
                 currentResolutionIndex = _savedIndex;
         }
 
-        if (resolutionDropdown != null)
-        {
-            resolutionDropdown.ClearOptions();
-            resolutionDropdown.AddOptions(_options);
-            resolutionDropdown.value = currentResolutionIndex;
-            resolutionDropdown.RefreshShownValue();
-        }
+        resolutionDropdown.ClearOptions();
+        resolutionDropdown.AddOptions(_options);
+        resolutionDropdown.value = currentResolutionIndex;
+        resolutionDropdown.RefreshShownValue();
     }
 
     /// <summary>
@@ -72,8 +68,6 @@ public class ResolutionButton : MonoBehaviour
     /// </summary>
     public void SetResolution(int _resolutionIndex)
     {
-        LoadResolutions();
-
         currentResolutionIndex = _resolutionIndex;
         PlayerPrefs.SetInt("s_resolution", currentResolutionIndex);
         SetResolutionByCurrentIndex();
@@ -85,9 +79,6 @@ public class ResolutionButton : MonoBehaviour
     public void SetResolutionByCurrentIndex()
     {
         LoadResolutions();
-
-        if (currentResolutionIndex < 0 || currentResolutionIndex >= resolutions.Length)
-            return;
 
         Resolution _resolution = resolutions[currentResolutionIndex];
         Screen.SetResolution(_resolution.width, _resolution.height, Screen.fullScreen);

@@ -87,7 +87,7 @@ public class SettingsTests : PlayTest
         var post = Make<Volume>("PostProcess", v => v.gameObject.AddComponent<PostProcessControler>());
         var ca = post.profile.Add<ColorAdjustments>();
         ca.postExposure.value = 0.5f;
-        var r = new GameObject("Resolution").AddComponent<ResolutionButton>();
+        var r = Make<ResolutionButton>("Resolution", b => b.gameObject.AddComponent<TMP_Dropdown>());
         Slider bright = null, fps = null; Toggle fs = null, vsync = null; TMP_Text fpsLabel = null;
         Option<BrightnessExposureSlider, Slider>("Bright", null, (o, s) => { Label(o, "valueText"); bright = s; s.minValue = -2; s.maxValue = 2; s.onValueChanged.AddListener(_ => o.SetBrightnessExposure()); });
         Option<FPSLimitSlider, Slider>("Fps", null, (o, s) => { fpsLabel = Label(o, "textMeshPro"); fps = s; s.maxValue = 240; s.minValue = 45; s.wholeNumbers = true; s.onValueChanged.AddListener(_ => o.FPSLimiter()); });
