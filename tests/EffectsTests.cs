@@ -110,6 +110,27 @@ public class EffectsTests : HauntScene
         Assert.Equal(1f, drawer.transform.localPosition.z, 3);
     }
 
+    // Job 38: the horse slows on each animation end down to a stop; the draw toy steps its colours unclamped; doll eyes start dark, then show a hint.
+    [Fact]
+    public void ToysAndDollEyesShowTheirState()
+    {
+        var horse = Make<Horse>("Horse", h => { h.gameObject.AddComponent<Animator>(); Set(h, ("animationStartSpeed", 0.25f), ("decrementStartSpeed", 0.1f)); }).GetComponent<Animator>();
+        var toy = Make<NumberDrawToy>("Toy", t => Drawn(t.gameObject));
+        var glow = new GameObject("Glow").AddComponent<Light>();
+        var eye = Make<DollEyes>("Eye", d => Set(d, ("eyesRenderer", new[] { Drawn(d.gameObject) }), ("eyesLights", new[] { glow }), ("blackBase", Color.gray), ("redBase", Color.red), ("redEmissive", Color.blue), ("redLight", Color.cyan)));
+        var look = eye.GetComponent<Renderer>().material;
+        Assert.Equal((true, Color.gray, false), (look.IsKeywordEnabled("_EMISSION"), look.GetColor("_BaseColor"), glow.enabled));
+        Frames(1);
+        Assert.Equal(0.25f, horse.speed);
+        for (int i = 0; i < 3; i++) horse.SendMessage("EndOfAnimation");
+        Assert.Equal(0f, horse.speed);
+        toy.NextRed();
+        for (int i = 0; i < 4; i++) toy.PreviousGreen();
+        Assert.Equal((7f, -1f), (Mathf.Round(Float(toy, "_Red") * 10), Mathf.Round(Float(toy, "_Green") * 10)));
+        eye.SetColor(2);
+        Assert.Equal((Color.red, Color.blue, true, Color.cyan), (look.GetColor("_BaseColor"), look.GetColor("_EmissionColor"), glow.enabled, glow.color));
+    }
+
     // Job 38: inside a PPV volume the camera takes its fog.
     [Fact]
     public void FogFollowsTheVolumeTheCameraIsIn()
