@@ -11,25 +11,7 @@ public class Outline : MonoBehaviour
         OutlineVisible,
     }
 
-    [SerializeField] private Mode outlineMode;
-    [SerializeField] private Color outlineColor = Color.white;
-    [SerializeField] private float outlineWidth = 2f;
-
-    public Mode OutlineMode
-    {
-        get { return outlineMode; }
-        set { outlineMode = value; }
-    }
-
-    public Color OutlineColor
-    {
-        get { return outlineColor; }
-        set { outlineColor = value; }
-    }
-
-    public float OutlineWidth
-    {
-        get { return outlineWidth; }
-        set { outlineWidth = value; }
-    }
+    public Mode OutlineMode { get; set; }
+    public Color OutlineColor { get; set; } = Color.white;
+    public float OutlineWidth { get; set; } = 2f;
 }
