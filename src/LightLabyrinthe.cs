@@ -25,6 +25,7 @@ public class LightLabyrinthe : MonoBehaviour
     public void StartLightsParcours()
     {
         currentForNextLight = timeForNextLight;
+        currentStep = 0;
         if (gameObject.activeSelf)
         {
             StartCoroutine(Test());

@@ -61,7 +61,8 @@ public class TeleportRoomManager : MonoBehaviour
 
     /// <summary>
     /// Arriving in the room the current step expects moves the pattern on one step. Any other room
-    /// resets it to step 0. A room missing from roomList counts as index 0.
+    /// resets it to step 0, until every step has been passed. A room missing from roomList counts
+    /// as index 0.
     /// </summary>
     public void SetCalendar(TeleportableRoom _current)
     {
@@ -76,10 +77,15 @@ public class TeleportRoomManager : MonoBehaviour
             }
         }
 
-        if (roomsPaterns[currentCalendarNumber].nextRoom == _currentIndex)
-            currentCalendarNumber++;
-        else
-            currentCalendarNumber = 0;
+        // Once every step has been passed, the count stays, so every door leads to the last step's
+        // destination, as GetNextRoom expects.
+        if (currentCalendarNumber < roomsPaterns.Length)
+        {
+            if (roomsPaterns[currentCalendarNumber].nextRoom == _currentIndex)
+                currentCalendarNumber++;
+            else
+                currentCalendarNumber = 0;
+        }
 
         for (int i = 0; i < roomList.Length; i++)
         {

@@ -85,9 +85,21 @@ public class WoodPiecesPlank : MonoBehaviour
         Verify();
     }
 
+    /// <summary>
+    /// Raises succesEvent once every cell of the grid is Full.
+    /// </summary>
     void Verify()
     {
+        for(int x = 0; x < width; x++)
+        {
+            for(int y = 0; y < height; y++)
+            {
+                if (cells[x, y] != WoodPiece.cellState.Full)
+                    return;
+            }
+        }
 
+        succesEvent.Invoke();
     }
 
     /// <summary>

@@ -15,13 +15,14 @@ public class BallsAndLightsTests : PlayTest
     Roll roll; Location anchor; Renderer rails;
     void Track()
     {
-        var ball = Make<Placeable>("Ball", b => { Set(b, "id", "ball"); Add<AudioSource>(b); var w = Add<Bowl>(b); Set(w, "speed", 10f); Set(w, "stopClip", new AudioClip()); });
+        var shelf = new GameObject("Shelf").transform; shelf.position = Vector3.up * 5;   // the prefab lies off the origin
+        var ball = Make<Placeable>("Ball", b => { Set(b, "id", "ball"); Add<AudioSource>(b); var w = Add<Bowl>(b); Set(w, "speed", 10f); Set(w, "stopClip", new AudioClip()); }, shelf);
         Host.MakePrefab(ball.gameObject);
         roll = Make<Roll>("Roll");
         var ways = new BowlWay[4];
         for (int k = 0; k < 4; k++)
         {
-            dists[k] = Make<BawlDistributor>("Dist" + k, d => { Add<Animator>(d); Set(d, "ballPrefab", ball); Set(d, "pointOfBall", d.transform); });
+            dists[k] = Make<BawlDistributor>("Dist" + k, d => { Add<Animator>(d); Set(d, "ballPrefab", ball); Set(d, "pointOfBall", d.transform); d.transform.position = new Vector3(-2, 1, k); });
             ends[k] = Make<BowlEndPoint>("End" + k, e => { Add<EnigmaSaveLink>(e); Set(e, "idx", k); Set(e, "succesAudioSource", Add<AudioSource>(e)); e.transform.position = new Vector3(1, 0, 1 + k); });
             object way = new BowlWay(); Set(way, "rotatePosition", k); Set(way, "rotateRoomPart", roll); Set(way, "checkPoint", ends[k]); ways[k] = (BowlWay)way;
         }
@@ -44,7 +45,7 @@ public class BallsAndLightsTests : PlayTest
         return bowl;
     }
 
-    // Job 27: each ball given is placed on the anchor and rolls to the end point its Roll opens; four solve it.
+    // Job 27: each ball given (at its distributor's point) is placed on the anchor and rolls to the end point its Roll opens; four solve it.
     [Fact]
     public void FourBallsRolledToTheirEndPointsSolveTheTrack()
     {
@@ -52,6 +53,7 @@ public class BallsAndLightsTests : PlayTest
         for (int k = 0; k < 4; k++)
         {
             Assert.Equal("give", dists[k].GetComponent<Animator>().currentState);
+            Assert.True(Vector3.Distance(Object.FindObjectOfType<Bowl>().transform.position, dists[k].transform.position) < 1e-3f);
             roll.SetToPosition(k);
             Drop(); Frames(30);
             Assert.True(ends[k].isFinished);
@@ -104,11 +106,11 @@ public class BallsAndLightsTests : PlayTest
     }
     static bool Lit(Placeable p) => p.GetComponent<Renderer>().materials[1].GetColor("_EmissionColor").r > 1f;
 
-    // Job 28: each socle lights in turn (faster after the first step) and goes off again; the last one succeeds.
+    // Job 28: each socle lights in turn (faster after the first step) and goes off again; the last one succeeds, and again on a retry.
     [Fact]
     public void LightCourseLightsEachSocleInTurnAndSucceeds()
     {
-        Course(new[] { true, true, true }, out var c);
+        var run = Course(new[] { true, true, true }, out var c);
         Frames(6, 0.05f);   // 0.3 s
         Assert.True(Lit(c[0]) && !Lit(c[1]));
         Assert.False(c[0].GetComponentInParent<Location>().isInterractable);
@@ -120,6 +122,11 @@ public class BallsAndLightsTests : PlayTest
         Assert.Equal(0, solved);
         Frames(10, 0.05f);  // 1.7 s
         Assert.Equal(1, solved);
+        run.StartLightsParcours();           // a retry keeps the same pace
+        Frames(14, 0.05f);
+        Assert.True(Lit(c[1]));
+        Frames(20, 0.05f);
+        Assert.Equal(2, solved);
     }
 
     // Job 28: an empty socle stops the course (its sound still plays); nothing after it lights, no success.

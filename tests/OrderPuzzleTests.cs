@@ -195,36 +195,54 @@ public class OrderPuzzleTests : PuzzleScene
         Assert.True(Emission(cb).r > 1f);
     }
 
-    static Placeable Wood(int offsetX = 0, bool full = true) => Piece("wood", more: p =>
+    // A piece of width x height Full cells, its last cell Empty when not full.
+    static Placeable Wood(int offsetX = 0, bool full = true, int width = 2, int height = 2) => Piece("wood", more: p =>
     {
         var w = p.gameObject.AddComponent<WoodPiece>();
-        Set(w, "width", 2); Set(w, "height", 2); Set(w, "widthOffset", offsetX);
-        var f = WoodPiece.cellState.Full;
-        Set(w, "datas", new[] { f, f, f, full ? f : WoodPiece.cellState.Empty });
+        Set(w, "width", width); Set(w, "height", height); Set(w, "widthOffset", offsetX);
+        var cells = Enumerable.Repeat(WoodPiece.cellState.Full, width * height).ToArray();
+        if (!full) cells[cells.Length - 1] = WoodPiece.cellState.Empty;
+        Set(w, "datas", cells);
     });
 
-    // Job 26: pieces overlapping or outside are refused, taken off free cells; power finishes.
+    // A plank with a wood slot at each coordinate; each placing or removal rebuilds its grid.
+    static Location[] Plank(GameObject fake, Simple2PointsAnimation door, params (int, int)[] coordinates)
+    {
+        var plank = Make<WoodPiecesPlank>("Plank", p =>
+        {
+            Set(p, "fakeWoodPieces", fake); Set(p, "opened", door);
+            foreach (var c in coordinates)
+                Slot("wood", parent: p.transform, more: l => Set(l.gameObject.AddComponent<IntCoordinate>(), "coordinate", new Vector2Int(c.Item1, c.Item2)));
+        });
+        var at = plank.GetComponentsInChildren<Location>();
+        foreach (var l in at) { Ev(l, "onPlacedEvent").AddListener(plank.AddWoodPiece); Ev(l, "onRemovedEvent").AddListener(plank.AddWoodPiece); }
+        Ev(plank, "succesEvent").AddListener(plank.LockAll);
+        return at;
+    }
+
+    // Job 26: pieces overlapping or outside are refused, taken off free cells; a full grid opens once; power finishes.
     [Fact]
     public void WoodPlankRefusesOverlapsAndFinishesWithPower()
     {
         var fake = new GameObject("Fake");
         fake.SetActive(false);
         var door = Make<Simple2PointsAnimation>("Door");
-        var plank = Make<WoodPiecesPlank>("Plank", p =>
-        {
-            Set(p, "fakeWoodPieces", fake); Set(p, "opened", door);
-            foreach (var c in new[] { (0, 0), (1, 1), (6, 0), (0, 4) })
-                Slot("wood", parent: p.transform, more: l => Set(l.gameObject.AddComponent<IntCoordinate>(), "coordinate", new Vector2Int(c.Item1, c.Item2)));
-        });
-        var at = plank.GetComponentsInChildren<Location>();
-        foreach (var l in at) { Ev(l, "onPlacedEvent").AddListener(plank.AddWoodPiece); Ev(l, "onRemovedEvent").AddListener(plank.AddWoodPiece); }
+        var at = Plank(fake, door, (0, 0), (1, 1), (6, 0), (0, 4));
+        var whole = Plank(fake, door, (0, 0), (6, 5));
+        var opens = Count(whole[0].transform.parent.GetComponent<WoodPiecesPlank>(), "succesEvent");
         Placeable a = Wood(), b = Wood(), corner = Wood(full: false), shifted = Wood(offsetX: -1);
+        Placeable big = Wood(full: false, width: 7, height: 6), last = Wood(width: 1, height: 1);
         Frames(1);
         Assert.Equal((true, false, false, true), (at[0].DropPlaceableOnLocation(a), at[1].DropPlaceableOnLocation(b), at[2].DropPlaceableOnLocation(b), at[3].DropPlaceableOnLocation(b)));
         foreach (int i in new[] { 0, 3 }) { at[i].currentPlaceableLinked.transform.parent = null; at[i].ReleasePlaceableOnLocation(); }
         Assert.True(at[1].DropPlaceableOnLocation(b));
         Assert.False(at[0].DropPlaceableOnLocation(shifted));
         Assert.True(at[0].DropPlaceableOnLocation(corner)); // its empty cell over b's
+        Assert.True(whole[0].DropPlaceableOnLocation(big));
+        Assert.Equal(0, opens());            // one cell short
+        Assert.True(whole[1].DropPlaceableOnLocation(last));
+        Assert.Equal(1, opens());
+        Assert.All(whole, l => Assert.False(l.isInterractable));
 
         SaveManager.getInstance.ActiveElectricity();
         Frames(10);

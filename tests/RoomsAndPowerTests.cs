@@ -57,16 +57,20 @@ public class RoomsAndPowerTests : PlayTest
         Assert.Null(Host.lastException);
     }
 
-    // Job 33: once every step of the pattern is passed, any door leads to the last step's room.
+    // Job 33: once every step of the pattern is passed, any door leads to the last step's room, which still gets its doors.
     [Fact]
     public void PassedPatternLeadsEveryDoorToItsEnd()
     {
-        Rooms();
-        mgr.SetCalendar(rooms[1]); mgr.SetCalendar(rooms[3]);
+        Open(Rooms());
+        Open(Door(1, 2));
         Assert.Equal("3", Day(2));
         NextRoomStruct next = mgr.GetNextRoom(rooms[0], 1);
         Assert.Same(rooms[3], next.room);
         Assert.Equal(1, next.door);
+        Open(Door(3, 0));
+        Assert.Equal(4, Object.FindObjectsOfType<DoorTeleport>().Count(d => Get<TeleportableRoom>(d, "currentRoom") == rooms[3]));
+        Assert.Equal("3", Day(2));
+        Assert.Null(Host.lastException);
     }
 
     // Electricity: the fusebox and its fuse slot, linkers, a lamp, the mastermind, the TV, a wood piece and the plank.

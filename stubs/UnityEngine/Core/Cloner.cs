@@ -26,6 +26,7 @@ namespace UnityEngine
             {
                 if (!(component is Transform)) Remap(component, component.GetType(), map);
             }
+            // Without a position, the copy keeps the original's local pose, now under the parent.
             Transform t = clone.transform;
             if (parent != null)
             {
@@ -36,12 +37,6 @@ namespace UnityEngine
             {
                 t.position = position.Value;
                 t.rotation = rotation.Value;
-            }
-            else if (parent != null)
-            {
-                // Instantiate(original, parent) keeps the original's world pose.
-                t.rotation = source.transform.rotation;
-                t.position = source.transform.position;
             }
             foreach (Transform part in t.Tree())
             {
