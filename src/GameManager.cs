@@ -151,9 +151,9 @@ public class GameManager : MonoBehaviour
     /// </summary>
     private void OnDestroy()
     {
-        // This also runs for the duplicate destroyed in Awake, which clears the reference to the
-        // surviving instance.
-        instance = null;
+        // The duplicate destroyed in Awake leaves the surviving instance's reference alone.
+        if (instance == this)
+            instance = null;
     }
 
     /// <summary>

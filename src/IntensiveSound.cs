@@ -13,6 +13,8 @@ public class IntensiveSound : MonoBehaviour
         source = GetComponent<AudioSource>();
         source.loop = true;
         source.clip = clip;
+        // Starts silent, so the first Play with a positive volume starts the loop.
+        source.volume = 0f;
     }
 
     /// <summary>

@@ -133,7 +133,7 @@ public class Location : Interractable
                 return false;
         }
 
-        if (_placeable.getId == linkedId)
+        if (_placeable.getId == linkedId && currentPlaceableLinked == null)
         {
             _placeable.transform.parent = transform;
             _placeable.transform.position = this.transform.position;

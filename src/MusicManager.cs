@@ -119,6 +119,8 @@ public class MusicManager : MonoBehaviour
             sourceB.loop = loop;
             sourceB.Play();
 
+            // B may still be fading out from the previous change.
+            currentFadeB = 0;
             currentFadeA = fadingTime;
         }
         else

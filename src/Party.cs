@@ -104,15 +104,17 @@ public class Party : MonoBehaviour
     }
 
     /// <summary>
-    /// In play mode it overwrites the existing arrays in place, so itemStates must be at least as
-    /// long as SaveManager's. In the editor it rebuilds everything from a SaveManager in the scene
-    /// and writes empty clock keys.
+    /// In play mode it overwrites the existing arrays in place, growing itemStates to SaveManager's
+    /// length when a shorter list was loaded. In the editor it rebuilds everything from a
+    /// SaveManager in the scene and writes empty clock keys, and writes nothing without one.
     /// </summary>
     public void SaveParty()
     {
         if (Application.isPlaying)
         {
             //take data in save Manager
+            if (itemStates.Length < SaveManager.getInstance.itemStates.Length)
+                System.Array.Resize(ref itemStates, SaveManager.getInstance.itemStates.Length);
             for (int i = 0; i < SaveManager.getInstance.itemStates.Length; i++)
             {
                 itemStates[i] = SaveManager.getInstance.itemStates[i].state;
@@ -155,6 +157,7 @@ public class Party : MonoBehaviour
             else
             {
                 Debug.LogWarning("Pas de systeme de sauvegarde !");
+                return;
             }
         }
 

@@ -23,7 +23,7 @@ public class Portal : MonoBehaviour
 
     private void OnTriggerEnter(Collider other)
     {
-        if (!isOnTeleport)
+        if (!isOnTeleport && other.transform == player)
         {
             // The player keeps the same offset relative to the destination portal that they had to
             // this one.

@@ -22,10 +22,10 @@ public class PortalCamera : MonoBehaviour
         Vector3 positionOffset = currentPortal.position - targetCamera.transform.position;
         transform.position = targetPortal.position - (positionOffset);
 
-        // Only yaw is applied, and Quaternion.Angle is unsigned, between 0 and 180 degrees.
+        // Only yaw is applied: the signed turn from currentPortal to targetPortal.
         Vector3 rotationOffset =
             Quaternion.AngleAxis(
-                Quaternion.Angle(currentPortal.rotation, targetPortal.rotation),
+                targetPortal.eulerAngles.y - currentPortal.eulerAngles.y,
                 Vector3.up
             ) * (targetCamera.transform.forward);
         transform.rotation = Quaternion.LookRotation(rotationOffset, Vector3.up);

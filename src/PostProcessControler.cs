@@ -67,6 +67,7 @@ public class PostProcessControler : MonoBehaviour
         if (volume == null)
         {
             Debug.LogError("erreur volume absent");
+            return;
         }
 
         // Requires a Volume on the same object; the exposure control works only if its profile has
@@ -94,6 +95,7 @@ public class PostProcessControler : MonoBehaviour
 
     private void OnDestroy()
     {
-        instance = null;
+        if (instance == this)
+            instance = null;
     }
 }

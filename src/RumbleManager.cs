@@ -29,9 +29,9 @@ public class RumbleManager : MonoBehaviour
     {
         rumbler = FindObjectOfType<Rumbler>();
 
-        // Later checks override earlier ones, so the last missing asset decides the type. With
-        // only pulse missing the type becomes LINEAR. If all three are set, the Inspector value
-        // stays.
+        // Later checks override earlier ones, so the last missing asset decides the type, always
+        // one whose asset is set. With only pulse missing the type becomes LINEAR. If all three
+        // are set, the Inspector value stays.
         if (constantRumble == null && pulseRumble == null && linearRumble == null)
         {
             Debug.LogError("You need to assign at least one rumble data on the RumbleManager");
@@ -39,17 +39,17 @@ public class RumbleManager : MonoBehaviour
 
         if (constantRumble == null)
         {
-            currentType = RumbleType.PULSE;
+            currentType = pulseRumble != null ? RumbleType.PULSE : RumbleType.LINEAR;
         }
 
         if (pulseRumble == null)
         {
-            currentType = RumbleType.LINEAR;
+            currentType = linearRumble != null ? RumbleType.LINEAR : RumbleType.CONSTANT;
         }
 
         if (linearRumble == null)
         {
-            currentType = RumbleType.CONSTANT;
+            currentType = constantRumble != null ? RumbleType.CONSTANT : RumbleType.PULSE;
         }
     }
 

@@ -123,9 +123,8 @@ public class SafePistonBox : MonoBehaviour
             }
         }
 
-        // Success needs six correct entries, so the solution must hold at least six values or
-        // indexing fails first.
-        if (lastEnteredValues.Count < 6)
+        // Success needs as many correct entries as the solution holds.
+        if (lastEnteredValues.Count < theSolution.Count)
         {
             return;
         }

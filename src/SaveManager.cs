@@ -251,7 +251,7 @@ public class SaveManager : MonoBehaviour
             Debug.Log("Items : " + itemStates.Length + " / " + _list.Length);
         }
 
-        for (int i = 0; i < itemStates.Length; i++)
+        for (int i = 0; i < itemStates.Length && i < _list.Length; i++)
         {   
             // Entries already Used keep that state, so items consumed by finished puzzles are not
             // undone by the saved list.

@@ -55,10 +55,11 @@ public class ScaryEyes : MonoBehaviour
     }
 
     /// <summary>
-    /// Reopens the eyes each time the object is enabled.
+    /// Reopens the eyes each time the object is enabled, ending any close in progress.
     /// </summary>
     private void OnEnable()
     {
+        curentTime = 0f;
         OpenEyes();
     }
 

@@ -52,9 +52,10 @@ public class SpawnList : MonoBehaviour
             if (spawnPointSelectionType == SpawnPointSelectionType.Nearest)
             {
                 // Keeps the last three points that each beat the running nearest distance, nearest
-                // in slot 0; points 100 or more units away never qualify.
+                // in slot 0.
                 SpawnPoint[] print_v = new SpawnPoint[3];
-                float dist_v = 100f;
+                float dist_v = Mathf.Infinity;
+                int found = 0;
                 for (int i = 0; i < t_point.Count; i++)
                 {
                     if (Vector3.Distance(t_point[i].transform.position, target.position) < dist_v)
@@ -63,12 +64,13 @@ public class SpawnList : MonoBehaviour
                         print_v[2] = print_v[1];
                         print_v[1] = print_v[0];
                         print_v[0] = t_point[i];
+                        found++;
                     }
                 }
 
-                // Picks one of the three slots at random; slots left empty yield null, for example
-                // when only two points were ever closer.
-                int returned = Random.Range(0, 3);
+                // Picks one of the filled slots at random, for example one of two when only two
+                // points were ever closer.
+                int returned = Random.Range(0, Mathf.Min(found, 3));
                 return print_v[returned];
             }
             else

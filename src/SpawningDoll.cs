@@ -62,15 +62,15 @@ public class SpawningDoll : MonoBehaviour
         if (jumpScarePlayeed)
             return;
 
-        // While the doll is out of view, it moves to a new spawn point once per unseen spell;
-        // being seen re-arms the move.
+        // While the doll is out of view, it moves to a new spawn point once per unseen spell, but
+        // not during the rush; being seen re-arms the move.
         if (visible.isVisible)
         {
             onNewPointUnview = false;
         }
         else
         {
-            if (!onNewPointUnview)
+            if (!onNewPointUnview && !gotoTargetFormJumpScare)
             {
                 FindNewPoint();
             }

@@ -264,6 +264,7 @@ public class TVScreen : MonoBehaviour
         rend.material.SetFloat("_Noise", 0);
         videoPlayer.enabled = false;
 
+        source.loop = true;
         UpdateTVSound(noiseClip);
     }
 

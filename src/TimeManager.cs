@@ -113,7 +113,7 @@ public class TimeManager : MonoBehaviour
         }
         else if (backInTimeValue > 0)
         {
-            float _value = Time.deltaTime * backTimeSpeed * backTimeCurve.Evaluate(Mathf.Lerp(0, startBackTime, backTimeSpeed));
+            float _value = Time.deltaTime * backTimeSpeed * backTimeCurve.Evaluate(Mathf.InverseLerp(startBackTime, 0, backInTimeValue));
             currentTime += _value;
             backInTimeValue -= _value;
 

@@ -68,6 +68,14 @@ public class CameraAndRumbleTests : PlayerScene
         Assert.Equal((0.5f, 0.75f), Motors);
         Frames(26);
         Assert.Equal((0f, 0f), Motors);
+
+        // A zone given only its pulse asset plays that one.
+        var pulse = ScriptableObject.CreateInstance<PulseRumbleAdjustment>();
+        (pulse.lowFrequency, pulse.highFrequency, pulse.pulseInterval, pulse.totalDuration) = (0.25f, 0.5f, 0.2f, 1f);
+        var pulseZone = Make<RumbleManager>("Pulse zone", m => Set(m, "pulseRumble", pulse));
+        Frames(1);
+        pulseZone.SendMessage("OnTriggerEnter", body);
+        Assert.Equal((0.25f, 0.5f), Motors);
         Assert.Null(Host.lastException);
     }
 

@@ -79,7 +79,7 @@ public class ClockAndTapesTests : PlayTest
         On(deck, "onPlacedEvent", magneto.TakeK7); On(deck, "onRemovedEvent", magneto.ExpulseK7);
         var tv = Make<TVScreen>("TV", t =>
         {
-            Add<MeshRenderer>(t).sharedMaterial = new Material((Shader)null); Add<VideoPlayer>(t); Add<AudioSource>(t);
+            Add<MeshRenderer>(t).sharedMaterial = new Material((Shader)null); Add<VideoPlayer>(t); Add<AudioSource>(t).loop = true;
             Set(t, "magnetoscope", magneto); Set(t, "TVlight", Add<Light>(t)); On(t, "onK7CEntered", () => rang++);
             foreach (string n in new[] { "noiseClip", "noiseOffset_1", "noiseOffset_4", "noiseOffset_5", "K7PentacleClip" }) Set(t, n, new AudioClip { name = n });
         });
@@ -117,6 +117,8 @@ public class ClockAndTapesTests : PlayTest
         Assert.True(tv.GetComponent<VideoPlayer>().enabled);
         Assert.Equal("K7PentacleClip", src.clip.name);
         Assert.Equal(1, rang);
+        deck.ReleasePlaceableOnLocation(); // ejected, the noise loops again
+        Assert.True(src.loop && src.clip.name == "noiseClip");
     }
 
     // Gramophone with its lever, disk slot and a one-second turn.

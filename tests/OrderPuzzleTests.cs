@@ -70,7 +70,7 @@ public class OrderPuzzleTests : PuzzleScene
     Simple2PointsAnimation[] pistons;
 
     // A safe of six pistons valued 1 to 6; pressing one pushes it and gives its value.
-    SafePistonBox Safe(bool random, bool fromFirst)
+    SafePistonBox Safe(bool random, bool fromFirst, int[] solution = null)
     {
         var p = pistons = Enumerable.Range(0, 6).Select(_ => Make<Simple2PointsAnimation>("Piston", s =>
         {
@@ -79,7 +79,7 @@ public class OrderPuzzleTests : PuzzleScene
         })).ToArray();
         var box = Make<SafePistonBox>("Safe", s =>
         {
-            Set(s, "pistons", p); Set(s, "solution", new[] { 4, 2, 6, 1, 5, 3 });
+            Set(s, "pistons", p); Set(s, "solution", solution ?? new[] { 4, 2, 6, 1, 5, 3 });
             Set(s, "generateRandomSolution", random); Set(s, "needToFindFirst", fromFirst);
         });
         for (int i = 0; i < 6; i++)
@@ -127,6 +127,12 @@ public class OrderPuzzleTests : PuzzleScene
         Press(3);
         Assert.Equal(0, won());
         Assert.All(pistons, s => Assert.False(s.isOnZeroPosition || s.GetComponent<Interractable>().isInterractable));
+
+        // A solution of four values opens after those four.
+        box = Safe(false, true, new[] { 4, 2, 6, 1 });
+        won = Count(box, "onSuccesEvent");
+        Press(4, 2, 6, 1);
+        Assert.Equal(1, won());
     }
 
     static TableDisk Disk(int start, int correct, Transform parent = null) => MakeRoll(4, parent, r =>

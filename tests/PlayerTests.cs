@@ -25,6 +25,7 @@ public class PlayerTests : PlayerScene
         var reticle = Make<Reticle>("Reticle", r => Set(r, "reticleImage", r.gameObject.AddComponent<Image>())).GetComponent<Image>();
         var told = new List<bool>();
         GameManager.getInstance.onPauseCalled += p => told.Add(p);
+        Make<GameManager>("GameManager 2"); // a second one in the scene destroys itself
         Frames(1);
 
         keys.escapeKey.Press();

@@ -70,13 +70,17 @@ public class RoomsTests : HauntScene
         Portal a = Make<Portal>("A", p => Set(p, "portalCamera", view)), b = Make<Portal>("B", p => Set(p, "portalCamera", view));
         Set(a, "otherPortal", b); Set(b, "otherPortal", a);
         b.transform.position = new Vector3(10, 0, 5);
+        b.transform.rotation = Quaternion.Euler(0, 90, 0);
         view.currentPortal = a.transform; view.targetPortal = b.transform;
         Frames(1);
+        a.SendMessage("OnTriggerEnter", Make<SphereCollider>("Ball")); // not the player
+        Assert.Equal(new Vector3(1, 0, 0), player.transform.position);
         a.SendMessage("OnTriggerEnter", pc);
         b.SendMessage("OnTriggerEnter", pc);
         Assert.Equal(new Vector3(11, 0, 5), player.transform.position);
         Frames(1);
         Assert.Equal(new Vector3(1, 0, 0), view.transform.position);
+        Assert.Equal(-1f, view.transform.forward.x, 3); // the player's view turned as A is turned from B: -90
         b.SendMessage("OnTriggerExit", pc);
         b.SendMessage("OnTriggerEnter", pc);
         Assert.Equal(new Vector3(1, 0, 0), player.transform.position);

@@ -68,6 +68,16 @@ public class SaveTests : PlayTest
         Frames(60); // the flap opens
         Assert.False(Find<Simple2PointsAnimation>("Flap0").isOnZeroPosition);
         Assert.Equal(3, save.currentMusic);
+
+        // A save with a shorter item list loads what it holds, and the next save writes every item.
+        data = PartyData.LoadDatas();
+        data.itemsStates = new[] { 0 };
+        PartyData.SaveDatas(data);
+        Restart();
+        Game();
+        Assert.True(Party.isLoaded);
+        party.SaveParty();
+        Assert.Equal(3, PartyData.LoadDatas().itemsStates.Length);
         Assert.Null(Host.lastException);
     }
 

@@ -53,7 +53,14 @@ public class ScareTests : HauntScene
         var breath = doll.GetComponentInChildren<AudioSource>();
         Assert.True(breath.isPlaying && Mathf.Abs(breath.volume - 0.08f) < 1e-3f);
         var jump = Get<Animator>(doll, "jumpScareCamera");
-        Gaze(doll.GetComponent<FearEvent>(), 50);
+        Gaze(doll.GetComponent<FearEvent>(), 30);
+        // Unseen mid-rush (its renderer blinks), it keeps rushing, a step a frame, and takes no spawn point.
+        var cam = GameManager.getInstance.getPlayerMotor.GetComponentInChildren<PlayerCameraZoom>().transform;
+        float away = Vector3.Distance(cam.position, doll.transform.position);
+        Seen(doll, false);
+        Gaze(doll.GetComponent<FearEvent>(), 1);
+        Assert.Equal(away - 0.2f, Vector3.Distance(cam.position, doll.transform.position), 3);
+        Gaze(doll.GetComponent<FearEvent>(), 19);
         Assert.False(Shown(doll));
         Assert.True(Shown(jump) && jump.IsTriggerSet("jumpScare") && jump.GetComponent<AudioSource>().isPlaying);
         Assert.Equal(0f, Heat);
@@ -68,6 +75,7 @@ public class ScareTests : HauntScene
         var doll = Doll(Vector3.zero, (-3, "crawl"), (3, "sit"));
         var player = GameManager.getInstance.getPlayerMotor.transform;
         Frames(1);
+        Assert.True(doll.GetComponentInChildren<AudioSource>().isPlaying); // near from the start: the breath plays
         Seen(doll, true); Frames(1);
         Seen(doll, false); Frames(1);
         Assert.Equal(-3f, doll.transform.position.z);

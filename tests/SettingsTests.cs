@@ -85,6 +85,7 @@ public class SettingsTests : PlayTest
     (Slider bright, Slider fps, Toggle fs, Toggle vsync, TMP_Text fpsLabel, ColorAdjustments ca) GraphicsMenu()
     {
         var post = Make<Volume>("PostProcess", v => v.gameObject.AddComponent<PostProcessControler>());
+        Make<PostProcessControler>("PostProcess 2"); // a second one in the scene destroys itself
         var ca = post.profile.Add<ColorAdjustments>();
         ca.postExposure.value = 0.5f;
         var r = Make<ResolutionButton>("Resolution", b => b.gameObject.AddComponent<TMP_Dropdown>());
@@ -135,6 +136,12 @@ public class SettingsTests : PlayTest
         Assert.Equal(60f, menu.fps.value);
         Assert.False(Screen.fullScreen || menu.fs.isOn);
         Assert.Equal(0, QualitySettings.vSyncCount);
+        Assert.Null(Host.lastException);
+
+        // With no controller in the scene, the one made on demand has no Volume: logged, no throw.
+        Restart();
+        PostProcessControler.getInstance.setExposure = 1f;
+        Frames(1);
         Assert.Null(Host.lastException);
     }
 }

@@ -106,6 +106,16 @@ public class ShellTests : PlayTest
         Frames(160);
         Assert.False(a.isPlaying);
         Assert.True(b.isPlaying);
+
+        // Changed twice within the fade: B, still fading out, takes the third clip and keeps it.
+        AudioClip rain = new AudioClip();
+        GameManager.getInstance.ChooseMusic(calm);
+        Frames(50);
+        GameManager.getInstance.ChooseMusic(rain);
+        Frames(210);
+        Assert.Same(rain, b.clip);
+        Assert.True(b.isPlaying);
+        Assert.Equal(0.6f, b.volume, 3);
         Assert.Null(Host.lastException);
     }
 }

@@ -117,6 +117,15 @@ public class TimerTests : PlayTest
         time.SetLifeTime(10f);
         Frames(2, 0.05f);
         Assert.Equal(before + 10f, time.getCurrentTime, 2);
+
+        // The rewind's speed follows its curve over the course: x1 at the start, then x1.2 a tenth in.
+        Set(time, "backTimeCurve", AnimationCurve.Linear(0, 1, 1, 3));
+        before = time.getCurrentTime;
+        time.SetLifeTime(100f);
+        Frames(1, 0.1f);
+        Assert.Equal(before + 10f, time.getCurrentTime, 2);
+        Frames(1, 0.1f);
+        Assert.Equal(before + 22f, time.getCurrentTime, 2);
     }
 
     // Job 18: the cheat key rewinds the timer, up to its start value.
