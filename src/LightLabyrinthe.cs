@@ -28,7 +28,7 @@ public class LightLabyrinthe : MonoBehaviour
         currentStep = 0;
         if (gameObject.activeSelf)
         {
-            StartCoroutine(Test());
+            StartCoroutine(LightsParcoursCoroutine());
         }
     }
 
@@ -36,7 +36,7 @@ public class LightLabyrinthe : MonoBehaviour
     /// Lights each socle in turn; an empty socle stops the run, and success fires only after the
     /// last wait.
     /// </summary>
-    IEnumerator Test()
+    IEnumerator LightsParcoursCoroutine()
     {
         for (int i = 0; i < lightsParcourt.Length; i++)
         {
