@@ -243,9 +243,9 @@ public class PlayerMotor : MonoBehaviour
 
         // World time follows how fast the player moves: standing still gives 0, full-stick running
         // gives 8 * 0.4 = 3.2 with the defaults.
-        float delay = getCurrentSpeed * moveAxis.magnitude * velocityOnTimeFactor;
+        float timeScale = getCurrentSpeed * moveAxis.magnitude * velocityOnTimeFactor;
 
-        TimeManager.getInstance.currentTimeScale = delay;
+        TimeManager.getInstance.currentTimeScale = timeScale;
 
         UpdateRotation();
 
