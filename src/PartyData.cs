@@ -118,9 +118,7 @@ public class PartyData
 
         if (File.Exists(_path))
         {
-            PartyData _data = JsonUtility.FromJson<PartyData>(File.ReadAllText(_path));
-
-            return _data;
+            return JsonUtility.FromJson<PartyData>(File.ReadAllText(_path));
         }
         else
         {
