@@ -30,22 +30,22 @@ public class SpawnList : MonoBehaviour
     /// </summary>
     public SpawnPoint GetSpawnPoint(SpawnPoint _currentPoint)
     {
-        List<SpawnPoint> t_point = new List<SpawnPoint>();
+        List<SpawnPoint> freePoints = new List<SpawnPoint>();
         foreach (SpawnPoint _p in points)
         {
             if (_p.IsFree() && _p != _currentPoint)
-                t_point.Add(_p);
+                freePoints.Add(_p);
         }
 
-        Debug.Log("Spawn Point Count : " + t_point.Count);
+        Debug.Log("Spawn Point Count : " + freePoints.Count);
 
-        if (t_point.Count == 0)
+        if (freePoints.Count == 0)
         {
             return null;
         }
-        else if(t_point.Count == 1)
+        else if(freePoints.Count == 1)
         {
-            return t_point[0];
+            return freePoints[0];
         }
         else
         {
@@ -53,17 +53,17 @@ public class SpawnList : MonoBehaviour
             {
                 // Keeps the last three points that each beat the running nearest distance, nearest
                 // in slot 0.
-                SpawnPoint[] print_v = new SpawnPoint[3];
+                SpawnPoint[] nearestPoints = new SpawnPoint[3];
                 float dist_v = Mathf.Infinity;
                 int found = 0;
-                for (int i = 0; i < t_point.Count; i++)
+                for (int i = 0; i < freePoints.Count; i++)
                 {
-                    if (Vector3.Distance(t_point[i].transform.position, target.position) < dist_v)
+                    if (Vector3.Distance(freePoints[i].transform.position, target.position) < dist_v)
                     {
-                        dist_v = Vector3.Distance(t_point[i].transform.position, target.position);
-                        print_v[2] = print_v[1];
-                        print_v[1] = print_v[0];
-                        print_v[0] = t_point[i];
+                        dist_v = Vector3.Distance(freePoints[i].transform.position, target.position);
+                        nearestPoints[2] = nearestPoints[1];
+                        nearestPoints[1] = nearestPoints[0];
+                        nearestPoints[0] = freePoints[i];
                         found++;
                     }
                 }
@@ -71,11 +71,11 @@ public class SpawnList : MonoBehaviour
                 // Picks one of the filled slots at random, for example one of two when only two
                 // points were ever closer.
                 int returned = Random.Range(0, Mathf.Min(found, 3));
-                return print_v[returned];
+                return nearestPoints[returned];
             }
             else
             {
-                return t_point[Random.Range(0, t_point.Count)];
+                return freePoints[Random.Range(0, freePoints.Count)];
             }
         }
     }
