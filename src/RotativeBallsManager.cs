@@ -127,15 +127,15 @@ public class RotativeBallsManager : MonoBehaviour
 
     private int GetcurrentBawlPlacedCount()
     {
-        int v = 0;
+        int placedCount = 0;
         for (int i = 0; i < places.Length; i++)
         {
             if (places[i])
             {
-                v++;
+                placedCount++;
             }
         }
 
-        return v;
+        return placedCount;
     }
 }

@@ -58,14 +58,14 @@ public class SafePistonBox : MonoBehaviour
     /// </summary>
     private void GenerateRandomSolution()
     {
-        List<int> localTemp = new List<int>(solution);
+        List<int> remainingValues = new List<int>(solution);
         theSolution = new List<int>();
 
-        while (localTemp.Count > 0)
+        while (remainingValues.Count > 0)
         {
-            int ra = Random.Range(0, localTemp.Count);
-            theSolution.Add(localTemp[ra]);
-            localTemp.RemoveAt(ra);
+            int randomIndex = Random.Range(0, remainingValues.Count);
+            theSolution.Add(remainingValues[randomIndex]);
+            remainingValues.RemoveAt(randomIndex);
         }
     }
 
@@ -139,20 +139,20 @@ public class SafePistonBox : MonoBehaviour
     /// </summary>
     private List<int> GetReorgasizedList(int _first)
     {
-        List<int> local = new List<int>();
+        List<int> reorganizedList = new List<int>();
         for (int i = 0; i < theSolution.Count; i++)
         {
             if (theSolution[i] == _first)
             {
                 for (int j = 0; j < theSolution.Count; j++)
                 {
-                    local.Add(theSolution[WhileInt(i + j, theSolution.Count)]);
+                    reorganizedList.Add(theSolution[WhileInt(i + j, theSolution.Count)]);
                 }
             }
         }
 
 
-        return local;
+        return reorganizedList;
     }
 
     /// <summary>
