@@ -102,7 +102,7 @@ namespace TMPro
                 }
             }
 
-            return (char) ch;
+            return ch;
         }
     }
 }
