@@ -61,8 +61,8 @@ public class TeleportableRoom : MonoBehaviour
                 DoorTeleport _door = Instantiate(door, doorPoints[i].position, doorPoints[i].rotation);
                 _door.SetCurrentTeleportRoom(this, i, _exceptRoom);
 
-                NextRoomStruct _teleportableRoom = manager.GetNextRoom(this, i);
-                _door.SetNextTeleportRoom(_teleportableRoom.room, _teleportableRoom.door);
+                NextRoomStruct _nextRoom = manager.GetNextRoom(this, i);
+                _door.SetNextTeleportRoom(_nextRoom.room, _nextRoom.door);
 
                 spawnedDoors.Add(_door);
             }

@@ -20,8 +20,8 @@ public class ZCameraModifier : MonoBehaviour
     private void OnTriggerStay(Collider other)
     {
         // Rises from 0 at the radius to 1 at the centre; radius 2 with force 1 gives at most 0.25.
-        float click = 1f - Mathf.Clamp(Vector3.Distance(transform.position, GameManager.getInstance.getPlayerMotor.transform.position) / coll.radius, 0f, 1f);
+        float closeness = 1f - Mathf.Clamp(Vector3.Distance(transform.position, GameManager.getInstance.getPlayerMotor.transform.position) / coll.radius, 0f, 1f);
 
-        GameManager.getInstance.getPlayerMotor.SetZCamera(click / (coll.radius * 2) * force);
+        GameManager.getInstance.getPlayerMotor.SetZCamera(closeness / (coll.radius * 2) * force);
     }
 }
