@@ -41,11 +41,11 @@ public class FollowHeadScript : MonoBehaviour
 
         // This is the camera's forward in the helper's frame, where +z points from this object to
         // the camera. Positive z means the camera is facing away from this object.
-        Vector3 relativeEulerAngle = relativeViewPoint.InverseTransformDirection(target.forward);
+        Vector3 relativeForward = relativeViewPoint.InverseTransformDirection(target.forward);
 
         // The head snaps when the camera is over 1 unit away and facing away beyond relativeZ.
         // Otherwise it turns slowly and raises onViewEvent every frame.
-        if (Vector3.Distance(transform.position, target.position) > 1 && relativeEulerAngle.z > relativeZ)       
+        if (Vector3.Distance(transform.position, target.position) > 1 && relativeForward.z > relativeZ)       
         {
             LookToPlayer();
         }
