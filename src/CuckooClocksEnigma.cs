@@ -42,24 +42,24 @@ public class CuckooClocksEnigma : MonoBehaviour
 
     public void CheckCode()
     {
-        List<int> test = new List<int>();
+        List<int> enteredCode = new List<int>();
 
-        // test gets one entry per roll; if solution is longer than rolls, test[i] throws.
+        // enteredCode gets one entry per roll; if solution is longer than rolls, enteredCode[i] throws.
         for (int i = 0; i < rolls.Length; i++)
         {
             if (rolls[i].currentPosition == 0)
             {
-                test.Add(0);
+                enteredCode.Add(0);
             }
             else
             {
-                test.Add(10 - rolls[i].currentPosition);
+                enteredCode.Add(10 - rolls[i].currentPosition);
             }
         }
 
         for (int i = 0; i < solution.Length; i++)
         {
-            if (solution[i] != test[i])
+            if (solution[i] != enteredCode[i])
             {
                 return;
             }
