@@ -45,7 +45,7 @@ public class BallsAndLightsTests : PlayTest
         return bowl;
     }
 
-    // Job 27: each ball given (at its distributor's point) is placed on the anchor and rolls to the end point its Roll opens; four solve it.
+    // Each ball given (at its distributor's point) is placed on the anchor and rolls to the end point its Roll opens; four solve it.
     [Fact]
     public void FourBallsRolledToTheirEndPointsSolveTheTrack()
     {
@@ -65,7 +65,7 @@ public class BallsAndLightsTests : PlayTest
         Assert.Null(Host.lastException);
     }
 
-    // Job 27: a closed way holds the ball (stop clip once) until the Roll opens it; a filled end point sends it back; the old BowlRoute still rolls.
+    // A closed way holds the ball (stop clip once) until the Roll opens it; a filled end point sends it back; the old BowlRoute still rolls.
     [Fact]
     public void ClosedWayHoldsTheBallAndAFilledEndPointSendsItBack()
     {
@@ -106,7 +106,7 @@ public class BallsAndLightsTests : PlayTest
     }
     static bool Lit(Placeable p) => p.GetComponent<Renderer>().materials[1].GetColor("_EmissionColor").r > 1f;
 
-    // Job 28: each socle lights in turn (faster after the first step) and goes off again; the last one succeeds, and again on a retry.
+    // Each socle lights in turn (faster after the first step) and goes off again; the last one succeeds, and again on a retry.
     [Fact]
     public void LightCourseLightsEachSocleInTurnAndSucceeds()
     {
@@ -129,7 +129,7 @@ public class BallsAndLightsTests : PlayTest
         Assert.Equal(2, solved);
     }
 
-    // Job 28: an empty socle stops the course (its sound still plays); nothing after it lights, no success.
+    // An empty socle stops the course (its sound still plays); nothing after it lights, no success.
     [Fact]
     public void EmptySocleStopsTheLightCourse()
     {
@@ -169,7 +169,7 @@ public class BallsAndLightsTests : PlayTest
     int White() => System.Array.FindAll(cols, c => c.GetComponentInChildren<Light>().color == Color.white).Length;
     static float Y(LiftColumn c) => Get<Lift[]>(c, "lifts")[0].transform.localPosition.y;
 
-    // Job 29: lights off, a decoy pattern, the white pattern; white columns lift and the player's new level picks the difficulty.
+    // Lights off, a decoy pattern, the white pattern; white columns lift and the player's new level picks the difficulty.
     [Fact]
     public void WhitePatternLiftsItsColumnsAndTheLevelPicksTheDifficulty()
     {
@@ -189,7 +189,7 @@ public class BallsAndLightsTests : PlayTest
         Assert.Null(Host.lastException);
     }
 
-    // Job 29: the player reaching level 7 ends the puzzle: the lights go off and stay off.
+    // The player reaching level 7 ends the puzzle: the lights go off and stay off.
     [Fact]
     public void LevelSevenEndsTheLifts()
     {

@@ -24,7 +24,7 @@ public class CameraAndRumbleTests : PlayerScene
         return c;
     }
 
-    // Job 16: RumbleCall, RumbleManager and RumbleTrigger (Player only) run the motors, then stop.
+    // RumbleCall, RumbleManager and RumbleTrigger (Player only) run the motors, then stop.
     [Fact]
     public void RumblesRunTheMotorsForTheirDuration()
     {
@@ -79,7 +79,7 @@ public class CameraAndRumbleTests : PlayerScene
         Assert.Null(Host.lastException);
     }
 
-    // Job 16: VibrationsToggle off stops a rumble and keeps the motors still; on, they run.
+    // VibrationsToggle off stops a rumble and keeps the motors still; on, they run.
     [Fact]
     public void VibrationsOffKeepTheMotorsStill()
     {
@@ -103,7 +103,7 @@ public class CameraAndRumbleTests : PlayerScene
         Assert.Equal((0.25f, 0.5f), Motors);
     }
 
-    // Job 17: holding zoom narrows the view and slows the look; released, both come back.
+    // Holding zoom narrows the view and slows the look; released, both come back.
     [Fact]
     public void ZoomNarrowsTheViewAndSlowsTheLook()
     {
@@ -123,7 +123,7 @@ public class CameraAndRumbleTests : PlayerScene
         Assert.Equal(4f, Yaw, 2);
     }
 
-    // Job 17: SetDistortion reaches the Distortion material; DesactiveCameras turns the player's off.
+    // SetDistortion reaches the Distortion material; DesactiveCameras turns the player's off.
     [Fact]
     public void DistortionReachesItsMaterialAndCamerasGoOff()
     {
@@ -144,7 +144,7 @@ public class CameraAndRumbleTests : PlayerScene
         Assert.True(deadCam.enabled);
     }
 
-    // Job 17: a fade reaches full black over its time, then clear over its own.
+    // A fade reaches full black over its time, then clear over its own.
     [Fact]
     public void FadeReachesBlackThenClear()
     {
@@ -163,7 +163,7 @@ public class CameraAndRumbleTests : PlayerScene
         Assert.Equal(0f, image.color.a);
     }
 
-    // Job 3 (timer part): life runs out while running: fade, UI off, music; 3 s later death, reload.
+    // Life runs out while running: fade, UI off, music; 3 s later death, reload.
     [Fact]
     public void LifeTimeRunningOutKillsThePlayer()
     {

@@ -30,7 +30,7 @@ public class ClockAndTapesTests : PlayTest
         Frames(2);
     }
 
-    // Job 30: a placed key saves the party and locks the slots for 3 s; the twelfth unlocks the achievements and rings.
+    // A placed key saves the party and locks the slots for 3 s; the twelfth unlocks the achievements and rings.
     [Fact]
     public void KeysSaveTheGameAndTwelveUnlockTheAchievements()
     {
@@ -50,7 +50,7 @@ public class ClockAndTapesTests : PlayTest
         Assert.Null(Host.lastException);
     }
 
-    // Job 30: the saved keys come back with their flaps open and slots locked; a bad key or key count changes nothing.
+    // The saved keys come back with their flaps open and slots locked; a bad key or key count changes nothing.
     [Fact]
     public void SavedKeysOpenTheirFlapsOnLoad()
     {
@@ -70,7 +70,7 @@ public class ClockAndTapesTests : PlayTest
         Assert.False(clock.enabled);
     }
 
-    // Job 31: a tape placed in the powered deck shows on the TV; channels and offset B pick the sound, 0 the tape's own.
+    // A tape placed in the powered deck shows on the TV; channels and offset B pick the sound, 0 the tape's own.
     [Fact]
     public void TapeChannelsAndOffsetPickTheTVSound()
     {
@@ -136,7 +136,7 @@ public class ClockAndTapesTests : PlayTest
         return g;
     }
 
-    // Job 32: pulling the lever turns lever and disk and plays the placed disk, which stays locked.
+    // Pulling the lever turns lever and disk and plays the placed disk, which stays locked.
     [Fact]
     public void LeverPlaysThePlacedDisk()
     {
@@ -155,7 +155,7 @@ public class ClockAndTapesTests : PlayTest
         Assert.False(slot.isInterractable);
     }
 
-    // Job 32: with no disk nothing plays and the slot opens again after the turn, unless SetFinished was called.
+    // With no disk nothing plays and the slot opens again after the turn, unless SetFinished was called.
     [Fact]
     public void NoDiskPlaysNothingUntilFinished()
     {

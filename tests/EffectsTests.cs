@@ -7,7 +7,7 @@ public class EffectsTests : HauntScene
 {
     static float Float(Component c, string name) => c.GetComponent<Renderer>().material.GetFloat(name);
 
-    // Job 38: the switcher turns plain lights and a powered lamp, lit only with power; a defect lamp flickers.
+    // The switcher turns plain lights and a powered lamp, lit only with power; a defect lamp flickers.
     [Fact]
     public void LightsFollowTheSwitchAndThePower()
     {
@@ -28,7 +28,7 @@ public class EffectsTests : HauntScene
         Assert.True(on.activeSelf);
     }
 
-    // Job 38: ChildOptimizer culls a far light looked away from; a level's group shows on it only; a candle stays in bounds.
+    // ChildOptimizer culls a far light looked away from; a level's group shows on it only; a candle stays in bounds.
     [Fact]
     public void LightsCullAndFlicker()
     {
@@ -52,7 +52,7 @@ public class EffectsTests : HauntScene
         for (int i = 0; i < 60; i++) { Frames(1); Assert.InRange(flame.intensity, 230f, 760f); }
     }
 
-    // Job 38: Distortion, GhostTransition, MainDoorText and SpriteTransparancyController run their fades.
+    // Distortion, GhostTransition, MainDoorText and SpriteTransparancyController run their fades.
     [Fact]
     public void EffectsDriveTheirMaterials()
     {
@@ -77,7 +77,7 @@ public class EffectsTests : HauntScene
         Assert.False(Shown(sprite));
     }
 
-    // Job 38: PerpetualRotation(Sprite), CameraTraveling, Simple2PointsAnimation, Roll and Tirroir move as set.
+    // PerpetualRotation(Sprite), CameraTraveling, Simple2PointsAnimation, Roll and Tirroir move as set.
     [Fact]
     public void PropsMoveBetweenTheirPoses()
     {
@@ -110,7 +110,7 @@ public class EffectsTests : HauntScene
         Assert.Equal(1f, drawer.transform.localPosition.z, 3);
     }
 
-    // Job 38: the horse slows on each animation end down to a stop; the draw toy steps its colours unclamped; doll eyes start dark, then show a hint.
+    // The horse slows on each animation end down to a stop; the draw toy steps its colours unclamped; doll eyes start dark, then show a hint.
     [Fact]
     public void ToysAndDollEyesShowTheirState()
     {
@@ -131,7 +131,7 @@ public class EffectsTests : HauntScene
         Assert.Equal((Color.red, Color.blue, true, Color.cyan), (look.GetColor("_BaseColor"), look.GetColor("_EmissionColor"), glow.enabled, glow.color));
     }
 
-    // Job 38: inside a PPV volume the camera takes its fog.
+    // Inside a PPV volume the camera takes its fog.
     [Fact]
     public void FogFollowsTheVolumeTheCameraIsIn()
     {

@@ -27,7 +27,7 @@ public class InteractionTests : InteractionScene
         return Make<InventoryUI>("Inventory", i => i.gameObject.AddComponent<Image>()).GetComponent<Image>();
     }
 
-    // Job 13: the hovered Interractable sets the reticle, gets hover and click; a FearEvent counts its gaze.
+    // The hovered Interractable sets the reticle, gets hover and click; a FearEvent counts its gaze.
     [Fact]
     public void LookingAndUsing()
     {
@@ -61,7 +61,7 @@ public class InteractionTests : InteractionScene
         Assert.Null(Host.lastException);
     }
 
-    // Job 14: take, preview red / white on a matching Location, drop, take back; UI and save follow.
+    // Take, preview red / white on a matching Location, drop, take back; UI and save follow.
     [Fact]
     public void CarryingAndPlacing()
     {
@@ -119,7 +119,7 @@ public class InteractionTests : InteractionScene
         Assert.Null(Host.lastException);
     }
 
-    // Job 15: an Examinable is held, turned by look input × examine sensitivity, put back exactly; no pause.
+    // An Examinable is held, turned by look input × examine sensitivity, put back exactly; no pause.
     [Fact]
     public void Examining()
     {
@@ -151,7 +151,7 @@ public class InteractionTests : InteractionScene
         Assert.Equal(rotation, book.transform.localRotation);
     }
 
-    // Job 7, restore: the item saved InInventory is back in the hands when the party loads.
+    // The item saved InInventory is back in the hands when the party loads.
     [Fact]
     public void SavedItemComesBackInHands()
     {

@@ -38,7 +38,7 @@ public class MenuTests : InteractionScene
         foreach (var pair in panels) Assert.True(pair.Value.activeSelf == (pair.Key == panel), pair.Key);
     }
 
-    // Job 2: each button shows its page; NewGame, then its confirmation, removes the save and loads the game scene.
+    // Each button shows its page; NewGame, then its confirmation, removes the save and loads the game scene.
     [Fact]
     public void ButtonsShowPagesAndNewGameStartsAfresh()
     {
@@ -65,7 +65,7 @@ public class MenuTests : InteractionScene
         Assert.Equal(2, SceneManager.GetActiveScene().buildIndex);
     }
 
-    // Job 2: LoadSaveGame keeps the save; BackToTitle and BackToMainFromDeath load the title scene; QuitGame quits.
+    // LoadSaveGame keeps the save; BackToTitle and BackToMainFromDeath load the title scene; QuitGame quits.
     [Fact]
     public void LoadKeepsTheSaveTitleAndQuit()
     {
@@ -84,7 +84,7 @@ public class MenuTests : InteractionScene
         Assert.Equal(1, Application.quitCount);
     }
 
-    // Job 1, menu part: pausing through PlayerMotor shows the game menu; BackToGame resumes and hides it.
+    // Pausing through PlayerMotor shows the game menu; BackToGame resumes and hides it.
     [Fact]
     public void PauseShowsTheGameMenu()
     {
@@ -102,7 +102,7 @@ public class MenuTests : InteractionScene
         Assert.Null(Host.lastException);
     }
 
-    // Job 3, menu part: DeadBox's end event opens the death menu; HelpContinue counts, unlocks once and
+    // DeadBox's end event opens the death menu; HelpContinue counts, unlocks once and
     // shows the picture at the finished puzzles' count (the last past the end); NormalContinue reloads.
     [Fact]
     public void DeathMenuHelpAndContinue()
@@ -155,7 +155,7 @@ public class MenuTests : InteractionScene
         return (resolution.GetComponent<TMP_Dropdown>(), vsync.GetComponent<Toggle>());
     }
 
-    // Job 10, resolution: choosing one sets the screen and is kept for the next start; a VSync change reapplies it.
+    // Choosing one sets the screen and is kept for the next start; a VSync change reapplies it.
     [Fact]
     public void ResolutionChosenKeptAndReapplied()
     {
@@ -177,7 +177,7 @@ public class MenuTests : InteractionScene
         Assert.Equal((1280, 720), (Screen.width, Screen.height));
     }
 
-    // Job 10: a saved resolution the screen no longer offers gives way to the current one.
+    // A saved resolution the screen no longer offers gives way to the current one.
     [Fact]
     public void UnknownSavedResolutionGivesTheCurrent()
     {

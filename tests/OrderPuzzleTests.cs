@@ -15,7 +15,7 @@ public class OrderPuzzleTests : PuzzleScene
 
     static void Click(Interractable[] b, params int[] values) { foreach (int v in values) b[v - 1].InterractionWithPlayerClick(null); }
 
-    // Job 23: the plain order puzzle takes the last values; the resetable one resets on a wrong set.
+    // The plain order puzzle takes the last values; the resetable one resets on a wrong set.
     [Fact]
     public void OrderEnigmasLastValuesOrReset()
     {
@@ -32,7 +32,7 @@ public class OrderPuzzleTests : PuzzleScene
         Assert.Equal((2, 1, 2), (solved(), won(), reset()));
     }
 
-    // Job 23: RotativeRoomManager ends once each key of its set is given, repeats ignored.
+    // RotativeRoomManager ends once each key of its set is given, repeats ignored.
     [Fact]
     public void RotativeRoomNeedsEachKey()
     {
@@ -44,7 +44,7 @@ public class OrderPuzzleTests : PuzzleScene
         Assert.Equal(1, done());
     }
 
-    // Job 23: LocationsOrderEnigma needs all slots valid, then locks; SecretK7Door both filled.
+    // LocationsOrderEnigma needs all slots valid, then locks; SecretK7Door both filled.
     [Fact]
     public void SlotOrderPuzzles()
     {
@@ -97,7 +97,7 @@ public class OrderPuzzleTests : PuzzleScene
         Frames(10);
     }
 
-    // Job 24: a shuffled order, entered from any of its values round, opens the safe.
+    // A shuffled order, entered from any of its values round, opens the safe.
     [Fact]
     public void SafeOpensOnShuffledOrderFromAnyStart()
     {
@@ -111,7 +111,7 @@ public class OrderPuzzleTests : PuzzleScene
         Assert.All(pistons, s => Assert.False(s.isOnZeroPosition));
     }
 
-    // Job 24: from the first value only; a wrong press resets the pistons; finished, they lock.
+    // From the first value only; a wrong press resets the pistons; finished, they lock.
     [Fact]
     public void SafeWrongPressResetsPistons()
     {
@@ -144,7 +144,7 @@ public class OrderPuzzleTests : PuzzleScene
 
     static Color Emission(Component c) => c.GetComponent<Renderer>().material.GetColor("_EmissionColor");
 
-    // Job 25: rooms aligned light the table, then the disks in place solve it, once.
+    // Rooms aligned light the table, then the disks in place solve it, once.
     [Fact]
     public void TableDisksSolvedWhenRoomsAlignedAndDisksRight()
     {
@@ -172,7 +172,7 @@ public class OrderPuzzleTests : PuzzleScene
         Assert.Equal(1, won());
     }
 
-    // Job 25: a clue pair lights when the neighbour shows the linked position; finish sets a disk.
+    // A clue pair lights when the neighbour shows the linked position; finish sets a disk.
     [Fact]
     public void TableDiskCluePairsAndFinishState()
     {
@@ -226,7 +226,7 @@ public class OrderPuzzleTests : PuzzleScene
         return at;
     }
 
-    // Job 26: pieces overlapping or outside are refused, taken off free cells; a full grid opens once; power finishes.
+    // Pieces overlapping or outside are refused, taken off free cells; a full grid opens once; power finishes.
     [Fact]
     public void WoodPlankRefusesOverlapsAndFinishesWithPower()
     {

@@ -17,7 +17,7 @@ public class PlayerTests : PlayerScene
         return motor.GetComponent<Rigidbody>().position.z - z;
     }
 
-    // Job 1: menu pressed then released pauses (cursor, reticle, time, subscribers); again resumes.
+    // Menu pressed then released pauses (cursor, reticle, time, subscribers); again resumes.
     [Fact]
     public void MenuReleasePausesAndAgainResumes()
     {
@@ -49,7 +49,7 @@ public class PlayerTests : PlayerScene
         Assert.Null(Host.lastException);
     }
 
-    // Job 1: while examining, the menu input puts the thing back and does not pause.
+    // While examining, the menu input puts the thing back and does not pause.
     [Fact]
     public void NoPauseWhileExamining()
     {
@@ -65,7 +65,7 @@ public class PlayerTests : PlayerScene
         Assert.False(Paused);
     }
 
-    // Job 12: walking, running and crouching move the body at their speeds; world time follows.
+    // Walking, running and crouching move the body at their speeds; world time follows.
     [Fact]
     public void ForwardInputWalksRunsAndCrouches()
     {
@@ -98,7 +98,7 @@ public class PlayerTests : PlayerScene
         Assert.Null(Host.lastException);
     }
 
-    // Job 12: look input turns and pitches by the sensitivities, inverted when set, pitch clamped.
+    // Look input turns and pitches by the sensitivities, inverted when set, pitch clamped.
     [Fact]
     public void LookTurnsBodyAndPitchesCamera()
     {
@@ -121,7 +121,7 @@ public class PlayerTests : PlayerScene
         Assert.Equal(12f, Yaw, 2);
     }
 
-    // Job 12: a step event plays the ground material's clip by state and speed; unknown: none.
+    // A step event plays the ground material's clip by state and speed; unknown: none.
     [Fact]
     public void FootstepsPlayByGroundMaterial()
     {
@@ -165,7 +165,7 @@ public class PlayerTests : PlayerScene
         return d;
     }
 
-    // Job 12: a ZCameraModifier zone rolls the camera the more, the nearer its centre.
+    // A ZCameraModifier zone rolls the camera the more, the nearer its centre.
     [Fact]
     public void ZCameraModifierRollsTheCamera()
     {
@@ -181,7 +181,7 @@ public class PlayerTests : PlayerScene
         Assert.Equal(45f, cam.transform.localEulerAngles.z, 2); // (1 - 1/2) / 4 turn
     }
 
-    // Job 11: a sensitivity slider's change makes looking faster or slower.
+    // A sensitivity slider's change makes looking faster or slower.
     [Fact]
     public void SensitivitySliderChangesLookSpeed()
     {
@@ -204,7 +204,7 @@ public class PlayerTests : PlayerScene
         Assert.Equal(7f, Yaw, 2);
     }
 
-    // Job 11: with SwayingToggle off the camera stays still while walking; on, it sways.
+    // With SwayingToggle off the camera stays still while walking; on, it sways.
     [Fact]
     public void SwayingToggleSwitchesCameraSway()
     {

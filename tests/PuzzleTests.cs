@@ -29,7 +29,7 @@ public class PuzzleTests : PuzzleScene
     // Eyes as shown: R exact (red), W value (white), - off.
     string Shown() => string.Concat(eyes.Select(e => e.GetComponent<Light>() is var l && !l.enabled ? '-' : l.color == Color.red ? 'R' : 'W'));
 
-    // Job 19: with power, rolls turned to the random code solve the mastermind.
+    // With power, rolls turned to the random code solve the mastermind.
     [Fact]
     public void MastermindSolvedByRollsOncePowered()
     {
@@ -55,7 +55,7 @@ public class PuzzleTests : PuzzleScene
         Assert.Single(m.GetComponent<AudioSource>().playedOneShots);
     }
 
-    // Job 19: no scoring without power; exact hits, then value hits, each digit counted once.
+    // No scoring without power; exact hits, then value hits, each digit counted once.
     [Fact]
     public void MastermindShowsExactThenValueHits()
     {
@@ -73,7 +73,7 @@ public class PuzzleTests : PuzzleScene
         Assert.Equal(0, solved());
     }
 
-    // Job 20: the cuckoo groups ring in turn; rolls set to the code solve and silence them.
+    // The cuckoo groups ring in turn; rolls set to the code solve and silence them.
     [Fact]
     public void CuckooGroupsRingAndCodeEndsThem()
     {
@@ -112,7 +112,7 @@ public class PuzzleTests : PuzzleScene
 
     static Placeable Cloth(float weight) => Piece("cloth", more: p => Set(p.gameObject.AddComponent<HangerCloth>(), "clothWeight", weight));
 
-    // Job 21: weights tilt the bar; only level with five cloths solves it and locks them.
+    // Weights tilt the bar; only level with five cloths solves it and locks them.
     [Fact]
     public void HangersBarLevelWithFiveClothsSolves()
     {
@@ -138,7 +138,7 @@ public class PuzzleTests : PuzzleScene
         Assert.All(cloths, c => Assert.False(c.isInterractable));
     }
 
-    // Job 22: a burnt-out candle must be placed again; all lit at once solves and keeps them lit.
+    // A burnt-out candle must be placed again; all lit at once solves and keeps them lit.
     [Fact]
     public void PentagramAllCandlesLitAtOnceSolves()
     {

@@ -34,7 +34,7 @@ public class RoomsAndPowerTests : PlayTest
     void Open(DoorTeleport d) { d.SendMessage("OnTriggerEnter", player); d.TryToOpenDoor(); }
     string Day(int room) => rooms[room].GetComponentInChildren<TextMeshProUGUI>(true).text;
 
-    // Job 33: a door places the next room against it; the calendar counts pattern steps; wrong doors fall back; old doors lock and go.
+    // A door places the next room against it; the calendar counts pattern steps; wrong doors fall back; old doors lock and go.
     [Fact]
     public void DoorsChainRoomsByThePatternAndOldDoorsGo()
     {
@@ -57,7 +57,7 @@ public class RoomsAndPowerTests : PlayTest
         Assert.Null(Host.lastException);
     }
 
-    // Job 33: once every step of the pattern is passed, any door leads to the last step's room, which still gets its doors.
+    // Once every step of the pattern is passed, any door leads to the last step's room, which still gets its doors.
     [Fact]
     public void PassedPatternLeadsEveryDoorToItsEnd()
     {
@@ -98,7 +98,7 @@ public class RoomsAndPowerTests : PlayTest
     static T Find<T>(string name) where T : Component => Object.FindObjectsOfType<T>(true).FirstOrDefault(c => c.name == name);
     static bool Shown(string name) => Find<Transform>(name).gameObject.activeSelf;
 
-    // Job 34: the fuse turns the power on and every listener reacts, whether the power came before or after its Start.
+    // The fuse turns the power on and every listener reacts, whether the power came before or after its Start.
     [Theory, InlineData(false), InlineData(true)]
     public void EveryListenerReactsToThePower(bool beforeStart)
     {
@@ -125,7 +125,7 @@ public class RoomsAndPowerTests : PlayTest
         Assert.Null(Host.lastException);
     }
 
-    // Job 34: a lamp switched on in the dark shows only once the power is back, and switches off again.
+    // A lamp switched on in the dark shows only once the power is back, and switches off again.
     [Fact]
     public void LampWaitsForThePower()
     {

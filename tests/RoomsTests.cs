@@ -17,7 +17,7 @@ public class RoomsTests : HauntScene
         return (hall, back, door, pc);
     }
 
-    // Job 35: the door shows the room beyond; walking through, the closing door hides the hall; rooms track the player.
+    // The door shows the room beyond; walking through, the closing door hides the hall; rooms track the player.
     [Fact]
     public void DoorShowsTheRoomBeyondAndHidesTheOneLeft()
     {
@@ -40,7 +40,7 @@ public class RoomsTests : HauntScene
         Assert.Null(Host.lastException);
     }
 
-    // Job 35: a door opens only for a player at it, to the side away from the player, and not when locked.
+    // A door opens only for a player at it, to the side away from the player, and not when locked.
     [Fact]
     public void DoorOpensAwayFromThePlayerOnlyWhenReachedAndUnlocked()
     {
@@ -60,7 +60,7 @@ public class RoomsTests : HauntScene
         Assert.Equal((true, false), (Shown(hall), Shown(back)));
     }
 
-    // Job 35: a portal moves the player to its twin at the same offset, once; the portal camera mirrors the player's.
+    // A portal moves the player to its twin at the same offset, once; the portal camera mirrors the player's.
     [Fact]
     public void PortalCarriesThePlayerOnce()
     {
@@ -86,7 +86,7 @@ public class RoomsTests : HauntScene
         Assert.Equal(new Vector3(1, 0, 0), player.transform.position);
     }
 
-    // Job 35: TeleportHere and MaindoorTeleporter put things where the scene says.
+    // TeleportHere and MaindoorTeleporter put things where the scene says.
     [Fact]
     public void TeleportersPlaceThePlayer()
     {

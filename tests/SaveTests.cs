@@ -41,7 +41,7 @@ public class SaveTests : PlayTest
     static T Find<T>(string name) where T : Component => System.Array.Find(Object.FindObjectsOfType<T>(true), c => c.name == name);
     static bool Exists(string name) => Find<Transform>(name) != null;
 
-    // Job 7: a new party is written; a finished puzzle, a placed clock key and the music come back.
+    // A new party is written; a finished puzzle, a placed clock key and the music come back.
     [Fact]
     public void SavedProgressComesBackInTheNextPlay()
     {
@@ -81,7 +81,7 @@ public class SaveTests : PlayTest
         Assert.Null(Host.lastException);
     }
 
-    // Job 7: DeleteParty removes the file, and the next start is a new party.
+    // DeleteParty removes the file, and the next start is a new party.
     [Fact]
     public void DeletedPartyStartsOver()
     {
@@ -97,7 +97,7 @@ public class SaveTests : PlayTest
         Assert.True(File.Exists(Path.Combine(dataPath, "Darkest.room")));
     }
 
-    // Job 7: ChapiterManager waits for the load, then raises chapter 1, 2 or 3 by the finished puzzles.
+    // ChapiterManager waits for the load, then raises chapter 1, 2 or 3 by the finished puzzles.
     [Theory]
     [InlineData(new string[0], 1)]
     [InlineData(new[] { "Hangers" }, 2)]

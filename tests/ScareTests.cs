@@ -36,7 +36,7 @@ public class ScareTests : HauntScene
     static void Gaze(FearEvent f, int frames, float distance = 1f) { for (int i = 0; i < frames; i++) { f.OnRaycast(distance); Frames(1); } }
     static float Heat => heat.material.GetFloat("_HeatDistortion");
 
-    // Job 36: unseen it takes a free point; near, distortion and breath rise; 0.5 s of gaze makes it rush and scare.
+    // Unseen it takes a free point; near, distortion and breath rise; 0.5 s of gaze makes it rush and scare.
     [Fact]
     public void DollRushesAfterHalfASecondOfGaze()
     {
@@ -68,7 +68,7 @@ public class ScareTests : HauntScene
         Assert.Null(Host.lastException);
     }
 
-    // Job 36: it moves once per unseen spell, never to its own point nor one faced; a short gaze leaves it be.
+    // It moves once per unseen spell, never to its own point nor one faced; a short gaze leaves it be.
     [Fact]
     public void DollMovesOnlyToAnotherFreePoint()
     {
@@ -89,7 +89,7 @@ public class ScareTests : HauntScene
         Assert.True(Shown(doll));
     }
 
-    // Job 37: an unbroken, near gaze on the painting, then its delay once the gaze has left, closes its eyes once.
+    // An unbroken, near gaze on the painting, then its delay once the gaze has left, closes its eyes once.
     [Fact]
     public void HeldGazeClosesTheEyes()
     {
@@ -107,7 +107,7 @@ public class ScareTests : HauntScene
         Assert.Equal(1, closed);
     }
 
-    // Job 37: ScaryDrawer, RandomActivation, RandomEvent and OnTimeCaller act by their chance and time.
+    // ScaryDrawer, RandomActivation, RandomEvent and OnTimeCaller act by their chance and time.
     [Fact]
     public void ChanceAndTimedScares()
     {
@@ -142,7 +142,7 @@ public class ScareTests : HauntScene
         return go.AddComponent<SpawningSound>();
     }
 
-    // Job 37: a thrown object sounds on its first landing only; voices spawn near the player only.
+    // A thrown object sounds on its first landing only; voices spawn near the player only.
     [Fact]
     public void ThrownObjectsAndVoicesSound()
     {
@@ -175,7 +175,7 @@ public class ScareTests : HauntScene
         Assert.Equal(0, far.transform.childCount);
     }
 
-    // Job 37: OnlyPlayerTrigger's colliders become triggers on its layer (not its children's) and relay enter/stay/exit.
+    // OnlyPlayerTrigger's colliders become triggers on its layer (not its children's) and relay enter/stay/exit.
     [Fact]
     public void OnlyPlayerTriggerRelays()
     {
@@ -194,7 +194,7 @@ public class ScareTests : HauntScene
         Assert.Equal("ESSE", seen);
     }
 
-    // Job 37: DontLookMe, FollowHeadScript, FollowingEyesPaint and AI_Ghost follow the player.
+    // DontLookMe, FollowHeadScript, FollowingEyesPaint and AI_Ghost follow the player.
     [Fact]
     public void WatchersFollowThePlayer()
     {

@@ -20,7 +20,7 @@ public class SettingsTests : PlayTest
         return label;
     }
 
-    // Job 8: setters and SaveSettings write PlayerPrefs, read back at the next Awake; EraseSettings clears.
+    // Setters and SaveSettings write PlayerPrefs, read back at the next Awake; EraseSettings clears.
     [Fact]
     public void SettingsComeBackAtNextAwakeUntilErased()
     {
@@ -59,7 +59,7 @@ public class SettingsTests : PlayTest
         return (music, sound, ml, sl);
     }
 
-    // Job 9: the sliders set the music and listener volumes, show 0-100 and come back at the next start.
+    // The sliders set the music and listener volumes, show 0-100 and come back at the next start.
     [Fact]
     public void AudioSlidersSetVolumesAndComeBack()
     {
@@ -105,7 +105,7 @@ public class SettingsTests : PlayTest
         return (bright, fps, fs, vsync, fpsLabel, ca);
     }
 
-    // Job 10: brightness, FPS limit, fullscreen and VSync are applied, saved and read back at the next start.
+    // Brightness, FPS limit, fullscreen and VSync are applied, saved and read back at the next start.
     [Fact]
     public void GraphicsOptionsApplyAndComeBack()
     {

@@ -6,7 +6,7 @@ using Xunit;
 
 public class ShellTests : PlayTest
 {
-    // Job 4: LoadScene raises currentLoadingProgress frame by frame, then the scene switches.
+    // LoadScene raises currentLoadingProgress frame by frame, then the scene switches.
     [Fact]
     public void LoadSceneRaisesProgressThenSwitches()
     {
@@ -22,7 +22,7 @@ public class ShellTests : PlayTest
         for (int i = 1; i < seen.Count; i++) Assert.True(seen[i] >= seen[i - 1]);
     }
 
-    // Job 5: deaths, helps and play time are counted, kept and read back; each achievement once.
+    // Deaths, helps and play time are counted, kept and read back; each achievement once.
     [Fact]
     public void CountsUnlockOnceAndComeBackAtNextStart()
     {
@@ -50,7 +50,7 @@ public class ShellTests : PlayTest
         Assert.Equal(1f, PlayerPrefs.GetFloat("s_gameTime"), 2);
     }
 
-    // Job 5: the never-died, never-helped and time rules; slow play gets no time achievement.
+    // The never-died, never-helped and time rules; slow play gets no time achievement.
     [Fact]
     public void NeverRulesAndTimeLimit()
     {
@@ -62,7 +62,7 @@ public class ShellTests : PlayTest
         Assert.Equal(new[] { "ACH_NEVERDIED", "ACH_NEVERHELP" }, SteamUserStats.unlockedAchievements);
     }
 
-    // Job 5: SteamAchievement forwards UnityEvent calls; stats add up; nothing without Steam.
+    // SteamAchievement forwards UnityEvent calls; stats add up; nothing without Steam.
     [Fact]
     public void SteamAchievementForwardsAndStatsAdd()
     {
@@ -82,7 +82,7 @@ public class ShellTests : PlayTest
         Assert.DoesNotContain("ACH_GAMECOMPLETED", SteamUserStats.unlockedAchievements);
     }
 
-    // Job 6: a clip starts at the saved volume; the next one crossfades the first out over fadingTime.
+    // A clip starts at the saved volume; the next one crossfades the first out over fadingTime.
     [Fact]
     public void ChooseMusicCrossfadesAtSavedVolume()
     {

@@ -15,7 +15,7 @@ public class TimerTests : PlayTest
         more?.Invoke(t);
     });
 
-    // Job 18 (issue 2's first test): ClockHand, Pendule and ClockSound follow the time.
+    // ClockHand, Pendule and ClockSound follow the time.
     [Fact]
     public void ClockHandTurnsWithTimeManagersTime()
     {
@@ -53,7 +53,7 @@ public class TimerTests : PlayTest
         Assert.Null(Host.lastException);
     }
 
-    // Job 18: the countdown follows the player's speed only in its own mode.
+    // The countdown follows the player's speed only in its own mode.
     [Fact]
     public void CountdownFollowsPlayerSpeedByMode()
     {
@@ -77,7 +77,7 @@ public class TimerTests : PlayTest
         Assert.Equal(96f, time.getCurrentTime, 3);
     }
 
-    // Job 18: bells at the quarters, one a frame; SetLifeTime rewinds (loop, then stop sound).
+    // Bells at the quarters, one a frame; SetLifeTime rewinds (loop, then stop sound).
     [Fact]
     public void BellsRingAtQuartersAndSetLifeTimeRewinds()
     {
@@ -128,7 +128,7 @@ public class TimerTests : PlayTest
         Assert.Equal(before + 22f, time.getCurrentTime, 2);
     }
 
-    // Job 18: the cheat key rewinds the timer, up to its start value.
+    // The cheat key rewinds the timer, up to its start value.
     [Fact]
     public void CheatKeyRewindsUpToStart()
     {

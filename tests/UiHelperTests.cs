@@ -7,7 +7,7 @@ using Xunit;
 
 public class UiHelperTests : HauntScene
 {
-    // Job 39: CheckTuto shows the step's sprites, width and text; TutoPanelOff hides the panel.
+    // CheckTuto shows the step's sprites, width and text; TutoPanelOff hides the panel.
     [Fact]
     public void TutorialShowsTheAskedStep()
     {
@@ -39,7 +39,7 @@ public class UiHelperTests : HauntScene
         return r;
     }
 
-    // Job 40: the list scrolls, with a margin, to a selected item below or above the view, not to one in it.
+    // The list scrolls, with a margin, to a selected item below or above the view, not to one in it.
     [Fact]
     public void ScrollFollowsTheSelectedElement()
     {
@@ -66,7 +66,7 @@ public class UiHelperTests : HauntScene
         return (text, pos, accepted);
     }
 
-    // Job 41: digits only; typed digits fill the phone mask, missing separators come back, extra digits stay out.
+    // Digits only; typed digits fill the phone mask, missing separators come back, extra digits stay out.
     [Fact]
     public void ValidatorsTakeDigitsIntoTheirMask()
     {
@@ -82,7 +82,7 @@ public class UiHelperTests : HauntScene
         Assert.Equal("(555) 123-4", Type(phone, "(555) 123", '4').text);
     }
 
-    // Job 42: the button writes both selections, or the error while the placeholder one has none.
+    // The button writes both selections, or the error while the placeholder one has none.
     [Fact]
     public void DropdownSampleWritesTheSelection()
     {
@@ -105,7 +105,7 @@ public class UiHelperTests : HauntScene
         return inventory;
     }
 
-    // Job 43 (issue 2's second first test): the old inventory adds, finds and removes an Item.
+    // The old inventory adds, finds and removes an Item.
     [Fact]
     public void OldInventoryAddsFindsAndRemovesAnItem()
     {
@@ -117,7 +117,7 @@ public class UiHelperTests : HauntScene
         Assert.False(inventory.TryHaveItem("Key", out _));
     }
 
-    // Job 43: a listed item not held is named but not had, an unknown one neither; adding twice holds it once.
+    // A listed item not held is named but not had, an unknown one neither; adding twice holds it once.
     [Fact]
     public void OldInventoryKnowsOnlyItsListedItems()
     {
